@@ -1,0 +1,8 @@
+using UnityEngine;
+
+#if !DISABLESTEAMWORKS
+
+internal class SteamStatsAndAchievements : MonoBehaviour {
+	
+}
+#endif

@@ -1,0 +1,60 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class URLParser
+{
+	private Dictionary<string, string> mVal = new Dictionary<string, string>();
+	
+	/// <summary>
+	/// A pair is stored only when a later '&amp;' or '?' follows it; the first separator only
+	/// starts key collection. Dictionary.Add throws on a duplicate key.
+	/// </summary>
+	public URLParser(string URL)
+	{
+		string key = string.Empty;
+		string val = string.Empty;
+		bool isVal = true;
+		bool isKey = true;
+		
+		char c;
+		foreach (char C in URL.ToCharArray())
+		{
+			c = C;
+			
+			if (c == '&' || c == '?')
+			{
+				if (isVal)
+				{
+					// one time
+					key = string.Empty;
+					isVal = false;
+				}
+				else
+				{
+					isKey = true;
+					Debug.Log("Add: " + key + " /" + val);
+					mVal.Add(key, val);
+					key = string.Empty;
+					val = string.Empty;
+				}
+			}
+			else if (c == '=')
+			{
+				isKey = false;
+			}
+			else if (isKey)
+			{
+				key += c;
+			}
+			else
+			{
+				val += c;
+			}
+		}
+	}
+	
+	public bool TryGetValue(string key, out string val)
+	{
+		return mVal.TryGetValue(key, out val);
+	}
+}
