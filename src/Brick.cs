@@ -1,6 +1,5 @@
 using UnityEngine;
 
-public delegate void BrickHandler(GameObject brick, Brick.BrickType brickType);
 
 /// <summary>
 /// Base brick. It counts projectile hits, swaps between lit and unlit materials, and raises enable

@@ -196,7 +196,7 @@ public class Cannon : MonoBehaviour {
 		}
 
 		// Only a spell shot marks the score, not the normal one.
-		if(spellGUI.GetSpellSelected()!=Spell.SpellType.NONE)
+		if(spellGUI.GetSpellSelected()!=Spell.SpellType.DEFAULT)
 		{
 			Score.SetUsedSpell();
 		}
