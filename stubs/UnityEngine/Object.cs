@@ -50,7 +50,7 @@ namespace UnityEngine
 		public string tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, Scene.loadingAsset) { }
+		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool asset)
 		{
 			this.name = name;

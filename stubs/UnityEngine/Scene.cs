@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Object> destroyQueue = new List<Object>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
-		internal static bool loadingAsset;
 		internal static string levelToLoad;
 
 		static Dictionary<(System.Type, string), MethodInfo> methods = new Dictionary<(System.Type, string), MethodInfo>();
