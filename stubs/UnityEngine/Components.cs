@@ -63,7 +63,7 @@ namespace UnityEngine
 			mainTextureScale = source.mainTextureScale;
 		}
 
-		internal Material(string name) { this.name = name; }
+		public Material(string name) { this.name = name; }
 	}
 
 	public class Texture : Object

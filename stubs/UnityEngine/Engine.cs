@@ -143,6 +143,16 @@ namespace UnityEngine
 		}
 
 		public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
+		// The live components of a type in the scene, in the order their objects were made.
+		public static List<T> FindAll<T>() where T : Component
+		{
+			List<T> found = new List<T>();
+			foreach (GameObject go in Scene.objects.ToArray())
+				foreach (Component c in go.components)
+					if (c is T && !c.destroyed) found.Add((T)c);
+			return found;
+		}
+
 		public static void Scroll(float amount) { Input.scroll = amount; }
 
 		// A fresh scene at level `level`, with time back to its defaults; saved prefs stay.
