@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Static key checks; each is true only on the frame a listed arrow key goes down.
+/// Static key checks; each is true only on the frame a listed key goes down.
 /// </summary>
 public class InputMgr{
 
@@ -27,7 +27,7 @@ public static bool IsButtonSelectDown()
 
 public static bool IsButtonValidationDown()
 {
-	if (Input.GetKeyDown(KeyCode.RightArrow) || Input.GetKeyDown(KeyCode.DownArrow))
+	if (Input.GetKeyDown(KeyCode.Return))
 	{
 		return true;
 	}

@@ -330,6 +330,8 @@ public class LevelManager : MonoBehaviour
 	private void		ShotCannonProjectile() {
         cannon.CannonShot();
         mLevelFSM.Advance(LevelState.IN_TURN);
+        if(InTurn != null)
+            InTurn(this, 0);
 	}
 
     private void UpdateBeginTurn() {

@@ -38,6 +38,7 @@ public abstract class LevelSelectManager : MonoBehaviour
 	protected virtual void Start ()
 	{
 		Instantiate(Resources.Load("GUIFadeScreenOn"));
+		ManageAmbiantLight();
 		
 		if (FXManager.IsMusicOn())
 			audio.Play();

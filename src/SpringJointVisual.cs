@@ -67,6 +67,7 @@ public class SpringJointVisual : MonoBehaviour {
 		// X scale equals the point distance, stretching the sprite between both points at a fixed
 		// 0.25 thickness.
 		transform.localScale = new Vector3(distancePoint,0.25f,transform.localScale.z);
+		ManageColor(distancePoint);
 	}
 	
 	private void ManageColor(float dist)

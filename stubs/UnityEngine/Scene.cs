@@ -144,18 +144,17 @@ namespace UnityEngine
 			if (go == null)
 			{
 				Component c = (Component)obj;
+				if (c.awoken && c is MonoBehaviour) Send(c, "OnDestroy");
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
-				if (c.awoken && c is MonoBehaviour) Send(c, "OnDestroy");
 				return;
 			}
-			go.destroyed = true;
+			// OnDestroy runs while the object's components and children can still be reached.
 			foreach (Component c in go.components.ToArray())
-			{
-				c.destroyed = true;
-				if (c.awoken && c is MonoBehaviour) Send(c, "OnDestroy");
-			}
+				if (c.awoken && c is MonoBehaviour && !c.destroyed) Send(c, "OnDestroy");
 			foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
+			go.destroyed = true;
+			foreach (Component c in go.components) c.destroyed = true;
 			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 			objects.Remove(go);
 		}
