@@ -150,11 +150,10 @@ namespace UnityEngine
 				return;
 			}
 			go.destroyed = true;
+			// OnDestroy still sees the object's other components, as in Unity.
 			foreach (Component c in go.components.ToArray())
-			{
-				c.destroyed = true;
-				if (c.awoken && c is MonoBehaviour) Send(c, "OnDestroy");
-			}
+				if (c.awoken && c is MonoBehaviour && !c.destroyed) Send(c, "OnDestroy");
+			foreach (Component c in go.components) c.destroyed = true;
 			foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
 			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 			objects.Remove(go);
