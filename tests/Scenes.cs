@@ -66,6 +66,20 @@ public static class Scenes
 		return brick;
 	}
 
+	// A button a menu scene holds: T (ButtonNav or a subclass) with its id, a child label and
+	// overlay, and a collider for clicks; left inactive (not woken) when `wake` is false.
+	public static T Button<T>(string name, int id, string label, Vector3 position, bool wake = true) where T : ButtonNav
+	{
+		GameObject go = Make(name, position);
+		go.AddComponent<BoxCollider>();
+		T button = go.AddComponent<T>();
+		button.id = id;
+		button.textMesh = Wake(Make("Label", position, go.transform)).AddComponent<TextMesh>();
+		button.textMesh.text = label;
+		button.overlay = Wake(Make("Overlay", position, go.transform));
+		return wake ? Wake(go).GetComponent<T>() : button;
+	}
+
 	// Moves the mouse over a world point, presses for one frame and releases on the next.
 	public static void Click(Vector3 world)
 	{
