@@ -13,7 +13,8 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// The nearest enabled collider of an active object whose box the ray crosses.
+		// The nearest enabled collider of an active object whose box the ray crosses; as in the
+		// engine, a box holding the ray's origin is not hit.
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit();
@@ -54,10 +55,12 @@ namespace UnityEngine
 			Vector3 half = new Vector3(System.Math.Abs(scale.x * size.x), System.Math.Abs(scale.y * size.y), System.Math.Abs(scale.z * size.z)) / 2;
 			Vector3 mid = transform.position + Vector3.Scale(scale, center);
 			float tMin = 0, tMax = float.MaxValue;
+			bool inside = true;
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
 			float[] lo = { mid.x - half.x, mid.y - half.y, mid.z - half.z }, hi = { mid.x + half.x, mid.y + half.y, mid.z + half.z };
 			for (int i = 0; i < 3; i++)
 			{
+				inside &= o[i] >= lo[i] && o[i] <= hi[i];
 				if (System.Math.Abs(d[i]) < 1e-6f)
 				{
 					if (o[i] < lo[i] || o[i] > hi[i]) { hit = 0; return false; }
@@ -68,7 +71,7 @@ namespace UnityEngine
 				tMax = System.Math.Min(tMax, System.Math.Max(t1, t2));
 			}
 			hit = tMin;
-			return tMin <= tMax;
+			return tMin <= tMax && !inside;
 		}
 	}
 
