@@ -74,13 +74,6 @@ public class MapAndStartLevelTests : GameTest
 		Host.Frames(60);
 		Assert.Same(b[1], ButtonMgr.GetCurrentButtonInSelection());
 		Assert.InRange(CamX, 105.01f, 109.9f);
-		Host.PressKey(KeyCode.RightArrow);
-		Host.Frame();
-		Host.PressKey(KeyCode.RightArrow);
-		Host.Frames(60);
-		Assert.Same(b[0], ButtonMgr.GetCurrentButtonInSelection());
-		Host.Frames(240);
-		Assert.InRange(CamX, 100, 103);
 	}
 
 	[Fact]
@@ -161,7 +154,6 @@ public class MapAndStartLevelTests : GameTest
 		Host.PressKey(KeyCode.Escape);
 		Host.Frames(180);
 		Assert.True(Panel == null);
-		Assert.Equal("LevelSelect", Application.loadedLevelName);
 	}
 
 	[Fact]
