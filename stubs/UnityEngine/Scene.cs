@@ -87,7 +87,7 @@ namespace UnityEngine
 		{
 			Time.Advance(seconds);
 			for (List<MonoBehaviour> fresh = Behaviours(false); fresh.Count > 0; fresh = Behaviours(false))
-				foreach (MonoBehaviour b in fresh) { b.started = true; Send(b, "Start"); }
+				foreach (MonoBehaviour b in fresh) if (b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
 			List<MonoBehaviour> running = Behaviours(true);
 			Each(running, "FixedUpdate");
 			foreach (GameObject go in InOrder())
@@ -150,11 +150,10 @@ namespace UnityEngine
 				return;
 			}
 			go.destroyed = true;
+			// OnDestroy still sees the object's other components, as in Unity; then all go.
 			foreach (Component c in go.components.ToArray())
-			{
-				c.destroyed = true;
 				if (c.awoken && c is MonoBehaviour) Send(c, "OnDestroy");
-			}
+			foreach (Component c in go.components) c.destroyed = true;
 			foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
 			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 			objects.Remove(go);
