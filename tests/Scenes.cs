@@ -66,6 +66,29 @@ public static class Scenes
 		return brick;
 	}
 
+	// A menu scene (the map's pop-ups): the camera in front of the pop-ups, and the real-time clock
+	// they slide by while the game is paused.
+	public static Camera MenuScene()
+	{
+		Camera cam = MainCamera();
+		cam.transform.position = new Vector3(0, 0, -100);
+		Object.Instantiate(Resources.Load("CustomTime"));
+		return cam;
+	}
+
+	// The button at `path` ("Back", "MultiBall/Buy") of the pop-up on screen.
+	public static ButtonNav PopUpButton(string path)
+	{
+		return Host.FindAll<ButtonNav>().Find(b => b.gameObject.activeInHierarchy && ("/" + b.transform.parent.name + "/" + b.name).EndsWith("/" + path));
+	}
+
+	// Clicks that button and lets the menus slide for two seconds.
+	public static void ClickPopUp(string path)
+	{
+		Click(PopUpButton(path).transform.position);
+		Host.Frames(120);
+	}
+
 	// Moves the mouse over a world point, presses for one frame and releases on the next.
 	public static void Click(Vector3 world)
 	{
