@@ -82,10 +82,12 @@ public static class Scenes
 		return Host.FindAll<ButtonNav>().Find(b => b.gameObject.activeInHierarchy && ("/" + b.transform.parent.name + "/" + b.name).EndsWith("/" + path));
 	}
 
-	// Clicks that button and lets the menus slide for two seconds.
+	// Clicks that button, which must be on screen, and lets the menus slide for two seconds.
 	public static void ClickPopUp(string path)
 	{
-		Click(PopUpButton(path).transform.position);
+		Vector3 world = PopUpButton(path).transform.position;
+		Xunit.Assert.InRange(Camera.main.WorldToScreenPoint(world).y, 0, Screen.height);
+		Click(world);
 		Host.Frames(120);
 	}
 
