@@ -16,10 +16,7 @@ public class StoreTests : GameTest
 		menu.manageClic = true;
 		Scenes.Wake(icon);
 		Host.Frame();
-		Host.MoveMouse(new Vector3(0.9f * Screen.width, 0.9f * Screen.height, 0));
-		Host.Press();
-		Host.Frame();
-		Host.Release();
+		Scenes.Click(Camera.main.ScreenToWorldPoint(new Vector3(0.9f * Screen.width, 0.9f * Screen.height, 1)));
 		Host.Frames(120);
 		return Host.FindAll<PopUpStore>()[0];
 	}
