@@ -6,9 +6,10 @@ public class PlayingLevelTests : GameTest
 {
 	public static Projectile Ball() { return Host.FindAll<Projectile>().SingleOrDefault(); }
 
-	// A shot, then the frame where the ball starts, before physics can reach it.
+	// Past the first second, a shot, then the frame where the ball starts, before physics can reach it.
 	public static Projectile Fire(Vector3 world)
 	{
+		Host.Frames(30);
 		Scenes.Shoot(world);
 		Host.Frame();
 		return Ball();
@@ -26,7 +27,7 @@ public class PlayingLevelTests : GameTest
 		FXManager.SetMusicEnable(true);
 		LevelManager level = Scenes.Level(nbGold: 2, level: "Level_025");
 		for (int i = 0; i < 4; i++) Scenes.Brick<Brick1Hit>(new Vector3(i - 2, -1, 0));
-		Host.Frames(70);
+		Host.Frames(2);
 		Assert.Single(Host.FindAll<WallsTrigger>());
 		Assert.Single(Host.FindAll<ProjectilesHUD>());
 		Assert.Single(Host.FindAll<SpellGUI>());
@@ -74,7 +75,6 @@ public class PlayingLevelTests : GameTest
 	{
 		LevelManager level = Scenes.Level(nbProjectiles: 1);
 		Scenes.Brick<Brick1Hit>(new Vector3(0, -1, 0));
-		Host.Frames(70);
 		Fire(new Vector3(0, -1, 0));
 		EndTurn(Ball());
 		Assert.Equal(LevelManager.LevelState.LOSE, level.GetCurrentLevelState());

@@ -86,10 +86,11 @@ public static class Scenes
 	}
 
 	// What physics would deliver: the ball hits `target`, or enters its trigger.
-	public static void Collide(GameObject target, GameObject ball, string message = "OnCollisionEnter2D")
+	// `part`: the brick of a group `target` that the ball touches.
+	public static void Collide(GameObject target, GameObject ball, string message = "OnCollisionEnter2D", GameObject part = null)
 	{
 		Collider2D ballCollider = ball.GetComponent<Collider2D>();
-		ContactPoint2D contact = new ContactPoint2D { collider = ballCollider, otherCollider = target.GetComponent<Collider2D>(), point = ball.transform.position };
+		ContactPoint2D contact = new ContactPoint2D { collider = ballCollider, otherCollider = (part ?? target).GetComponent<Collider2D>(), point = ball.transform.position };
 		target.SendMessage(message, new Collision2D { gameObject = ball, collider = ballCollider, contacts = new[] { contact } });
 	}
 
