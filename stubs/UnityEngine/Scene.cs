@@ -150,11 +150,10 @@ namespace UnityEngine
 				return;
 			}
 			go.destroyed = true;
+			// Every OnDestroy runs while the object's other components can still be reached.
 			foreach (Component c in go.components.ToArray())
-			{
-				c.destroyed = true;
 				if (c.awoken && c is MonoBehaviour) Send(c, "OnDestroy");
-			}
+			foreach (Component c in go.components) c.destroyed = true;
 			foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
 			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 			objects.Remove(go);
