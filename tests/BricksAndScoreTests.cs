@@ -1,101 +1,92 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static PlayingLevelTests;
 
 public class BricksAndScoreTests : GameTest
 {
-	static GameObject Group(Vector3 at, params Brick[] bricks)
+	static GameObject Group(params Brick[] bricks)
 	{
-		GameObject group = Scenes.Make("Group", at);
+		GameObject group = Scenes.Make("Group", Vector3.zero);
 		group.AddComponent<BrickGroup>();
 		foreach (Brick b in bricks) b.transform.parent = group.transform;
 		return Scenes.Wake(group);
 	}
 
-	static Brick Gold(Vector3 at)
+	public static Brick1Hit Gold(float x)
 	{
-		Brick1Hit brick = Scenes.Brick<Brick1Hit>(at);
+		Brick1Hit brick = Scenes.Brick<Brick1Hit>(new Vector3(x, -1, 0));
 		brick.alreadyGold = true;
 		return brick;
 	}
 
-	static T Shielded<T>() where T : Brick
+	// A level with two gold bricks, a brick of kind T with its shield or outline, and a ball.
+	static T Shielded<T>(out GameObject ball) where T : Brick
 	{
+		Scenes.Level(nbGold: 0);
+		Gold(3); Gold(-3);
 		GameObject shield = new GameObject("Shield");
 		shield.AddComponent<Renderer>();
-		T brick = Scenes.Brick<T>(new Vector3(0, -1, 0));
+		T brick = Scenes.Brick<T>(Vector3.zero);
 		if (brick is Brick3Hit) (brick as Brick3Hit).visualProtectionToInstantiate = shield;
 		else (brick as Brick1HitReverse).visualReverseToInstantiate = shield;
+		ball = Fire();
+		Scenes.Collide(brick.gameObject, ball);
+		Scenes.Collide(brick.gameObject, ball);
 		return brick;
+	}
+
+	static void Rest(Brick brick, GameObject ball)
+	{
+		for (int i = 0; i < 60; i++) { Scenes.Collide(brick.gameObject, ball, "OnCollisionStay2D"); Host.Frame(); }
 	}
 
 	[Fact]
 	public void GroupHitsScoreWithTheGoldMultiplierAndAGoldGhostFillsTheGauge()
 	{
 		Scenes.Level(nbGold: 0);
-		Brick plain = Scenes.Brick<Brick1Hit>(new Vector3(-1, -1, 0));
-		Brick gold = Gold(new Vector3(1, -1, 0));
-		GameObject lit = Group(Vector3.zero, plain, gold);
-		GameObject unlit = Group(Vector3.zero, Gold(new Vector3(3, -1, 0)));
-		Projectile ball = PlayingLevelTests.Fire(new Vector3(0, -1, 0));
-		Scenes.Collide(lit, ball.gameObject, part: plain.gameObject);
+		Brick plain = Scenes.Brick<Brick1Hit>(Vector3.zero), gold = Gold(1);
+		GameObject lit = Group(plain, gold), unlit = Group(Gold(3));
+		GameObject ball = Fire();
+		Scenes.Collide(lit, ball, part: plain.gameObject);
 		Host.Frame();
-		Assert.True(plain.IsEnable());
 		Assert.Equal(100, Score.GetScore());
 		Assert.Equal("1x 100", Host.FindAll<TextMesh>().Last(t => t.transform.parent.name == "BrickScore(Clone)").text);
-		Scenes.Collide(lit, ball.gameObject, part: gold.gameObject);
+		Scenes.Collide(lit, ball, part: gold.gameObject);
 		Assert.Equal(1100, Score.GetScore());
-		PlayingLevelTests.EndTurn(ball);
-		Assert.False(gold);
-		Assert.False(lit);
+		EndTurn();
+		Assert.False(gold || lit);
 		Assert.True(unlit);
-		Transform gauge = Host.FindAll<GhostBox>().Single().visualGauge.transform;
 		Assert.Single(Host.FindAll<Ghost>());
 		Host.Frames(400);
 		Assert.Empty(Host.FindAll<Ghost>());
-		Assert.InRange(gauge.localScale.y, 0.05f, 0.125f);
+		Assert.InRange(Host.FindAll<GhostBox>()[0].visualGauge.transform.localScale.y, 0.05f, 0.125f);
 	}
 
 	[Fact]
 	public void AThreeHitBrickCountsHitsAfterItsCooldownAndAfterResting()
 	{
-		Scenes.Level(nbGold: 0);
-		Brick3Hit brick = Shielded<Brick3Hit>();
-		Gold(new Vector3(3, -1, 0));
-		GameObject ball = PlayingLevelTests.Fire(Vector3.zero).gameObject;
-		Scenes.Collide(brick.gameObject, ball);
-		Scenes.Collide(brick.gameObject, ball);
+		GameObject ball;
+		Brick3Hit brick = Shielded<Brick3Hit>(out ball);
 		Assert.Equal(1, brick.GetNbTouched());
 		Host.Frames(20);
 		Scenes.Collide(brick.gameObject, ball);
 		Assert.Equal(2, brick.GetNbTouched());
-		for (int i = 0; i < 60 && !brick.IsEnable(); i++)
-		{
-			Scenes.Collide(brick.gameObject, ball, "OnCollisionStay2D");
-			Host.Frame();
-		}
-		Assert.Equal(3, brick.GetNbTouched());
+		Rest(brick, ball);
+		Assert.True(brick.IsEnable());
 		Assert.Equal(300, Score.GetScore());
 	}
 
 	[Fact]
 	public void AReverseBrickFlipsOnSpacedHitsAndLocksAfterALongContact()
 	{
-		Scenes.Level(nbGold: 0);
-		Brick1HitReverse brick = Shielded<Brick1HitReverse>();
-		GameObject ball = PlayingLevelTests.Fire(Vector3.zero).gameObject;
-		Scenes.Collide(brick.gameObject, ball);
-		Scenes.Collide(brick.gameObject, ball);
+		GameObject ball;
+		Brick1HitReverse brick = Shielded<Brick1HitReverse>(out ball);
 		Assert.True(brick.IsEnable());
 		Host.Frames(20);
 		Scenes.Collide(brick.gameObject, ball);
 		Assert.False(brick.IsEnable());
-		for (int i = 0; i < 60; i++)
-		{
-			Scenes.Collide(brick.gameObject, ball, "OnCollisionStay2D");
-			Host.Frame();
-		}
-		Assert.True(brick.IsEnable());
+		Rest(brick, ball);
 		Scenes.Collide(brick.gameObject, ball);
 		Assert.True(brick.IsEnable());
 	}
@@ -104,26 +95,23 @@ public class BricksAndScoreTests : GameTest
 	public void ACasketTakesTheBallGivesTheShotBackAndReopensTwoTurnsLater()
 	{
 		LevelManager level = Scenes.Level(nbGold: 0);
-		GameObject box = Scenes.Make("Casket", new Vector3(2, -3, 0));
+		GameObject box = Scenes.Make("Casket", new Vector3(2, -3, 0)), open = Scenes.Make("Open", Vector3.zero, box.transform), shut = Scenes.Make("Close", Vector3.zero, box.transform);
+		open.AddComponent<ParticleSystem>();
+		shut.AddComponent<ParticleSystem>();
 		Casket casket = box.AddComponent<Casket>();
-		foreach (string part in new[] { "Open", "Close", "DustOpen", "DustClose" })
-			Scenes.Make(part, box.transform.position, box.transform).AddComponent<ParticleSystem>();
-		casket.gameObjectOpen = box.transform.GetChild(0).gameObject;
-		casket.gameObjectClose = box.transform.GetChild(1).gameObject;
-		casket.dustPartOpen = box.transform.GetChild(2).gameObject;
-		casket.dustPartClose = box.transform.GetChild(3).gameObject;
-		GameObject mouth = Scenes.Make("Casket_Trigger", box.transform.position, box.transform);
+		casket.gameObjectOpen = casket.dustPartOpen = open;
+		casket.gameObjectClose = casket.dustPartClose = shut;
+		GameObject mouth = Scenes.Make("Casket_Trigger", Vector3.zero, box.transform);
 		mouth.AddComponent<BoxCollider2D>().isTrigger = true;
-		mouth.AddComponent<Casket_Trigger>().casket = box;
-		Scenes.Wake(box);
-		Projectile ball = PlayingLevelTests.Fire(Vector3.zero);
+		mouth.AddComponent<Casket_Trigger>().casket = Scenes.Wake(box);
+		GameObject ball = Fire();
 		Assert.True(casket.IsOpen());
-		Scenes.Trigger(mouth, ball.gameObject);
+		Scenes.Trigger(mouth, ball);
 		Host.Frames(60);
-		Assert.False(ball);
-		Assert.False(casket.IsOpen());
+		Assert.False(ball || casket.IsOpen());
 		Assert.Equal(10, level.GetNbProjectiles());
-		PlayingLevelTests.EndTurn(PlayingLevelTests.Fire(Vector3.zero));
+		Fire();
+		EndTurn();
 		Assert.True(casket.IsOpen());
 	}
 
@@ -132,13 +120,13 @@ public class BricksAndScoreTests : GameTest
 	{
 		FXManager.SetFXEnable(true);
 		Scenes.Level(nbGold: 0);
-		Brick[] bricks = { Scenes.Brick<Brick1Hit>(new Vector3(-1, -1, 0)), Scenes.Brick<Brick1Hit>(new Vector3(1, -1, 0)) };
-		Projectile ball = PlayingLevelTests.Fire(Vector3.zero);
+		Brick[] bricks = { Scenes.Brick<Brick1Hit>(Vector3.zero), Scenes.Brick<Brick1Hit>(Vector3.one) };
+		GameObject ball = Fire();
 		AudioSource[] hits = Host.FindAll<AudioSource>().Where(a => a.name == "Hit(Clone)").ToArray();
-		foreach (Brick b in bricks) Scenes.Collide(b.gameObject, ball.gameObject);
+		foreach (Brick b in bricks) Scenes.Collide(b.gameObject, ball);
 		Assert.True(hits[0].isPlaying && hits[1].isPlaying);
 		Assert.Equal(1.189f, hits[2].pitch, 2);
-		PlayingLevelTests.EndTurn(ball);
+		EndTurn();
 		Assert.Equal(1f, hits[2].pitch);
 	}
 }

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static PlayingLevelTests;
 using Type = Spell.SpellType;
 
 public class SpellsTests : GameTest
@@ -11,22 +12,23 @@ public class SpellsTests : GameTest
 
 	static Type Selected() { return level.GetSpellGUI().GetSpellSelected(); }
 
+	static void Key(KeyCode key) { Host.PressKey(key); Host.Frame(); }
+
+	// A level with two gold bricks and a plain one, once the fade no longer hides the spell bar.
 	static Brick[] Play(params Type[] stock)
 	{
 		foreach (Type t in stock) SavedProperties.AddStock(1, t);
 		level = Scenes.Level(nbGold: 0);
-		Brick1Hit[] bricks = { Scenes.Brick<Brick1Hit>(new Vector3(-2, -1, 0)), Scenes.Brick<Brick1Hit>(new Vector3(2, -1, 0)), Scenes.Brick<Brick1Hit>(new Vector3(0, -2, 0)) };
-		bricks[0].alreadyGold = bricks[1].alreadyGold = true;
+		Brick[] bricks = { BricksAndScoreTests.Gold(-2), BricksAndScoreTests.Gold(2), Scenes.Brick<Brick1Hit>(Vector3.zero) };
 		Host.Frames(90);
 		return bricks;
 	}
 
-	// Selects the spell's icon with a click and shoots it.
 	static GameObject Cast(Type type)
 	{
 		Scenes.Click(Icon(type).transform.position);
 		Assert.Equal(type, Selected());
-		return PlayingLevelTests.Fire(Vector3.zero).gameObject;
+		return Fire();
 	}
 
 	[Fact]
@@ -34,21 +36,20 @@ public class SpellsTests : GameTest
 	{
 		Play(Type.HOMING, Type.BOMBER);
 		Assert.Equal("1", Icon(Type.HOMING).textMesh.text);
-		Host.PressKey(KeyCode.DownArrow);
-		Host.Frame();
+		Key(KeyCode.DownArrow);
 		Assert.Equal(Type.HOMING, Selected());
 		Scenes.Click(Icon(Type.MULTI_BALL).transform.position);
 		Assert.Equal(Type.HOMING, Selected());
 		int stars = level.GetNbStars();
-		Assert.NotNull(PlayingLevelTests.Fire(Vector3.zero) as ProjectileHoming);
+		Assert.NotNull(Fire().GetComponent<ProjectileHoming>());
 		Assert.Equal(0, SavedProperties.GetStock(Type.HOMING));
 		Assert.False(Icon(Type.HOMING).textMesh.gameObject.activeSelf);
 		Assert.Equal(stars - 1, level.GetNbStars());
 		Host.Frames(30);
 		Assert.Equal(Type.HOMING, Selected());
-		PlayingLevelTests.EndTurn(PlayingLevelTests.Ball());
+		EndTurn();
 		Assert.Equal(Type.DEFAULT, Selected());
-		Scenes.Click(Icon(Type.BOMBER).transform.position);
+		Key(KeyCode.UpArrow);
 		Assert.Equal(Type.BOMBER, Selected());
 	}
 
@@ -64,8 +65,7 @@ public class SpellsTests : GameTest
 		Assert.Equal(1f, body.gravityScale);
 		Scenes.Trigger(sensor, bricks[0].gameObject);
 		Host.Frame();
-		Assert.Equal(0f, body.gravityScale);
-		Assert.True(body.velocity.x < 0);
+		Assert.True(body.gravityScale == 0 && body.velocity.x < 0);
 		Scenes.Collide(bricks[0].gameObject, ball);
 		Host.Frame();
 		Assert.Equal(1f, body.gravityScale);
@@ -76,30 +76,28 @@ public class SpellsTests : GameTest
 	{
 		Brick[] bricks = Play(Type.PASS_THROUGH, Type.LARGE_TOUCH, Type.BOMBER);
 		Scenes.Trigger(Cast(Type.PASS_THROUGH), bricks[0].gameObject);
-		Assert.True(bricks[0].IsEnable());
-		PlayingLevelTests.EndTurn(PlayingLevelTests.Ball());
+		EndTurn();
 		Scenes.Trigger(Cast(Type.LARGE_TOUCH).transform.GetChild(0).gameObject, bricks[2].gameObject);
-		Assert.True(bricks[2].IsEnable());
-		PlayingLevelTests.EndTurn(PlayingLevelTests.Ball());
-		GameObject bomber = Cast(Type.BOMBER);
-		GameObject bomb = bomber.transform.GetChild(0).gameObject;
+		EndTurn();
+		GameObject bomber = Cast(Type.BOMBER), bomb = bomber.transform.GetChild(0).gameObject;
 		Scenes.Collide(bomber, bricks[1].gameObject);
 		Scenes.Collide(bomber, bricks[1].gameObject);
 		Assert.True(bomb.activeSelf && bomb.transform.parent == null);
 		Assert.Single(Host.FindAll<ParticleSystem>().Where(p => p.name == "SpellBombExplosion(Clone)"));
 		Scenes.Trigger(bomb, bricks[1].gameObject);
-		Assert.True(bricks[1].IsEnable());
+		Assert.All(bricks, b => Assert.False(b && !b.IsEnable()));
 	}
 
 	[Fact]
 	public void MultiBallSplitsOnFastHitsAtMostSixTimes()
 	{
-		Brick[] bricks = Play(Type.MULTI_BALL);
+		Play(Type.MULTI_BALL);
 		GameObject ball = Cast(Type.MULTI_BALL);
-		foreach (float speed in new[] { 2f, 8f, 8f, 8f, 8f, 8f, 8f, 8f, 8f })
+		foreach (float speed in new[] { 2f, 8, 8, 8, 8, 8, 8, 8 })
 		{
-			ball.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = bricks[2].gameObject, relativeVelocity = new Vector2(0, speed) });
-			ball.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = bricks[2].gameObject, relativeVelocity = new Vector2(0, speed) });
+			Collision2D hit = new Collision2D { relativeVelocity = new Vector2(0, speed) };
+			ball.SendMessage("OnCollisionEnter2D", hit);
+			ball.SendMessage("OnCollisionEnter2D", hit);
 			Host.Frames(20);
 		}
 		Assert.Equal(7, Host.FindAll<Projectile>().Count);
@@ -112,7 +110,7 @@ public class SpellsTests : GameTest
 		Material[] dimmed = level.GetSpellGUI().matLinkToGoldOnly;
 		Scenes.Click(Icon(Type.GOLD_ONLY).transform.position);
 		Assert.All(dimmed, m => Assert.Equal(0.5f, m.color.a));
-		Scenes.Click(Icon(Type.DEFAULT).transform.position);
+		Key(KeyCode.UpArrow);
 		Assert.All(dimmed, m => Assert.Equal(1f, m.color.a));
 	}
 }

@@ -87,7 +87,9 @@ namespace UnityEngine
 		{
 			Time.Advance(seconds);
 			for (List<MonoBehaviour> fresh = Behaviours(false); fresh.Count > 0; fresh = Behaviours(false))
-				foreach (MonoBehaviour b in fresh) { b.started = true; Send(b, "Start"); }
+				foreach (MonoBehaviour b in fresh)
+					// One that an earlier Start has deactivated or disabled waits, as in Unity.
+					if (b && b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
 			List<MonoBehaviour> running = Behaviours(true);
 			Each(running, "FixedUpdate");
 			foreach (GameObject go in InOrder())
