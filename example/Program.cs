@@ -61,7 +61,12 @@ public static class Program
 		GameObject particles = Make("CannonParticles", 0, 4, cannon.transform);
 		particles.AddComponent<ParticleSystem>().playOnAwake = false;
 		TrajectoryCannon trajectory = cannon.AddComponent<TrajectoryCannon>();
-		trajectory.visualCannon = cannon;
+		// The scene's cannon turns about the flipped axis, and its visual points the barrel back.
+		cannon.transform.rotation = Quaternion.Euler(0, 180, 0);
+		GameObject visual = Make("CannonVisual", 0, 4, cannon.transform);
+		visual.transform.localRotation = Quaternion.Euler(0, 0, 180);
+		visual.SetActive(true);
+		trajectory.visualCannon = visual;
 		trajectory.GameObjectParticles = particles;
 		holder.SetActive(true);
 		cannon.SetActive(true);

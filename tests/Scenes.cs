@@ -43,7 +43,11 @@ public static class Scenes
 		GameObject particles = Make("CannonParticles", new Vector3(0, 4, 0), cannon.transform);
 		particles.AddComponent<ParticleSystem>().playOnAwake = false;
 		TrajectoryCannon trajectory = cannon.AddComponent<TrajectoryCannon>();
-		trajectory.visualCannon = cannon;
+		// The scene's cannon turns about the flipped axis, and its visual points the barrel back.
+		cannon.transform.rotation = Quaternion.Euler(0, 180, 0);
+		GameObject visual = Wake(Make("CannonVisual", new Vector3(0, 4, 0), cannon.transform));
+		visual.transform.localRotation = Quaternion.Euler(0, 0, 180);
+		trajectory.visualCannon = visual;
 		trajectory.GameObjectParticles = particles;
 		Wake(cam);
 		Wake(holder);
