@@ -10,5 +10,6 @@ public abstract class GameTest
 	{
 		Host.Clear();
 		PlayerPrefs.DeleteAll();
+		Host.SetScreen(1024, 768);
 	}
 }
