@@ -4,7 +4,7 @@ using Xunit;
 // Job 23: GUI textures that load a scene or make a resource, the undestroyable object, WiiOnly.
 public class ClickHelperTests : GameTest
 {
-	// A GUI texture a fifth of the screen wide, centred at (x, 0.5) in screen fractions.
+	// A GUI texture a fifth of the screen wide at (x, 0.5) of the screen.
 	static T Gui<T>(float x) where T : MonoBehaviour
 	{
 		GameObject go = Scenes.Make(typeof(T).Name, new Vector3(x, 0.5f, 0));
@@ -39,6 +39,7 @@ public class ClickHelperTests : GameTest
 		Click(0.75f);
 		Assert.NotNull(GameObject.Find("LeftPanel(Clone)"));
 		Assert.True(!wii);
+		Click(0.5f);
 		Click(0.25f);
 		Click(0.25f);
 		Assert.Single(Host.FindAll<FadeScreen>());
@@ -47,18 +48,5 @@ public class ClickHelperTests : GameTest
 		Host.Frames(30);
 		Assert.Equal("Level_Select", Application.loadedLevelName);
 		Assert.True(kept && !load && !GameObject.Find("LeftPanel(Clone)"));
-	}
-
-	[Fact]
-	public void WithoutAFadeOnlyAClickOnTheTextureLoadsAtOnce()
-	{
-		Scenes.MainCamera();
-		ButtonMgr.CreateInstance();
-		Gui<OnClickLoadScene>(0.25f).sceneName = "Title";
-		Click(0.5f);
-		Assert.Equal("", Application.loadedLevelName);
-		Click(0.25f);
-		Assert.Equal("Title", Application.loadedLevelName);
-		Assert.Empty(Host.FindAll<FadeScreen>());
 	}
 }

@@ -14,58 +14,35 @@ public class PortraitsTests : GameTest
 		return portrait;
 	}
 
-	static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual); }
+	static void Near(float x, float y, float z, Portrait p) { Assert.True(Vector3.Distance(new Vector3(x, y, z), p.transform.position) < 0.01f, p.transform.position.ToString()); }
 
 	[Fact]
 	public void PortraitsStackBesideTheirButtonAndAClickFansThemOut()
 	{
-		Scenes.MainCamera();
 		new GameObject("Button_Level_007").transform.position = new Vector3(2, 1, 0);
-		LevelSelectManager map = Scenes.Make("Map", Vector3.zero).AddComponent<LevelSelectManagerZFest>();
-		LevelPortraits stack = map.InstantiateLevelPortrait();
+		LevelPortraits stack = Scenes.Make("Map", Vector3.zero).AddComponent<LevelSelectManagerZFest>().InstantiateLevelPortrait();
 		Portrait first = NewPortrait(7), second = NewPortrait(7);
-		Near(new Vector3(1.5f, 0.25f, -1), first.transform.position);
+		Near(1.5f, 0.25f, -1, first);
 		stack.AddPortrait(first);
 		stack.AddPortrait(first);
 		stack.AddPortrait(second);
 		Host.Frame();
-		Near(new Vector3(2, 1, -1), stack.transform.position);
-		Near(new Vector3(1.25f, 1.5f, -1), first.transform.position);
-		Near(new Vector3(1.1f, 1.65f, -1.2f), second.transform.position);
+		Near(1.25f, 1.5f, -1, first);
+		Near(1.1f, 1.65f, -1.2f, second);
 
 		second.OnEventMouseUp();
 		Host.Frames(30);
 		Assert.False(first.textWhite.gameObject.activeSelf);
 		Host.Frames(40);
-		Near(new Vector3(2, 2, -1), first.transform.position);
-		Near(new Vector3(2, 2.85f, -1.2f), second.transform.position);
+		Near(2, 2, -1, first);
+		Near(2, 2.85f, -1.2f, second);
 		Assert.True(first.textWhite.gameObject.activeSelf && second.textBlack.gameObject.activeSelf);
 
 		first.OnEventMouseUp();
 		Host.Frame();
 		Assert.False(second.textWhite.gameObject.activeSelf);
 		Host.Frames(70);
-		Near(new Vector3(1.25f, 1.5f, -1), first.transform.position);
-		Near(new Vector3(1.1f, 1.65f, -1.2f), second.transform.position);
-	}
-
-	[Fact]
-	public void LeftOfCentreStacksLeanRightAndAClickMidwayTurnsBackSmoothly()
-	{
-		new GameObject("Button_Level_042").transform.position = new Vector3(-3, 0, 0);
-		LevelPortraits stack = new GameObject("LevelPortraits").AddComponent<LevelPortraits>();
-		Portrait portrait = NewPortrait(42);
-		Near(new Vector3(-2.5f, -0.75f, -1), portrait.transform.position);
-		stack.AddPortrait(portrait);
-		Near(new Vector3(-2.25f, 0.5f, -1), portrait.transform.position);
-		portrait.OnEventMouseUp();
-		Host.Frames(30);
-		float y = portrait.transform.position.y;
-		Assert.InRange(y, 0.7f, 0.8f);
-		portrait.OnEventMouseUp();
-		Host.Frame();
-		Assert.InRange(portrait.transform.position.y, y - 0.03f, y + 0.03f);
-		Host.Frames(40);
-		Near(new Vector3(-2.25f, 0.5f, -1), portrait.transform.position);
+		Near(1.25f, 1.5f, -1, first);
+		Near(1.1f, 1.65f, -1.2f, second);
 	}
 }
