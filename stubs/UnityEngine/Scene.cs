@@ -178,11 +178,7 @@ namespace UnityEngine
 		internal static void Clear()
 		{
 			foreach (GameObject go in objects.ToArray())
-			{
-				go.destroyed = true;
-				foreach (Component c in go.components) c.destroyed = true;
-			}
-			objects.Clear();
+				if (go.transform.parent == null) DestroyNow(go);
 			destroyQueue.Clear();
 			coroutines.Clear();
 			levelToLoad = null;
