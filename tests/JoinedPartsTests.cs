@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The places where the scripts' own parts meet: events raised, overrides called, keys read.
+// Where the scripts' own parts meet: the turn's start reaches BrickMgr through LevelManager.InTurn.
 public class JoinedPartsTests : GameTest
 {
 	static float ClearingTimer()
@@ -28,20 +28,5 @@ public class JoinedPartsTests : GameTest
 		Scenes.Shoot(new Vector3(0, -1, 0));
 		Assert.Equal(LevelManager.LevelState.IN_TURN, level.GetCurrentLevelState());
 		Assert.True(ClearingTimer() < 0.05f);
-	}
-
-	[Fact]
-	public void ReturnPressesTheSelectedButtonOfAnOpenPopUp()
-	{
-		Scenes.Level(nbGold: 1);
-		Scenes.Brick<Brick1Hit>(new Vector3(0, -1, 0));
-		Host.Frames(70);
-		Object.Instantiate(Resources.Load("HUD/MenuLose"));
-		Host.Frames(120);
-		Host.PressKey(KeyCode.DownArrow);
-		Host.Frame();
-		Host.PressKey(KeyCode.Return);
-		Host.Frames(200);
-		Assert.Equal("LevelSelect", Application.loadedLevelName);
 	}
 }

@@ -161,6 +161,7 @@ namespace UnityEngine
 			Scene.Clear();
 			Input.EndFrame();
 			Input.held = new bool[3];
+			Input.mousePosition = Vector3.zero;
 			Time.timeScale = 1.0f;
 			Time.timeSinceLevelLoad = 0;
 			Application.loadedLevelName = level;
