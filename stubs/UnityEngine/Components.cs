@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5.0f;
 		public float nearClipPlane = 0.3f;
 		public Rect rect = new Rect(0, 0, 1, 1);
@@ -162,7 +161,6 @@ namespace UnityEngine
 
 		public void Play() { isPlaying = true; }
 		public void Pause() { isPlaying = false; }
-		public void Stop() { isPlaying = false; }
 
 		internal override void EngineAwake() { if (playOnAwake) Play(); }
 	}
@@ -210,7 +208,6 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public float intensity = 1.0f;
-		public Color color = Color.white;
 	}
 
 	public class TextAsset : Object

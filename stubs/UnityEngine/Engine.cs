@@ -153,8 +153,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		public static void Scroll(float amount) { Input.scroll = amount; }
-
 		// A fresh scene at level `level`, with time back to its defaults; saved prefs stay.
 		public static void Clear(string level = "")
 		{

@@ -24,7 +24,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object other) { return other is Object && this == (Object)other; }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj) { if (obj) Scene.destroyQueue.Add(obj); }
 		public static void DestroyImmediate(Object obj) { Scene.DestroyNow(obj); }
@@ -60,7 +59,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy
 		{
@@ -126,7 +124,6 @@ namespace UnityEngine
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Light light { get { return GetComponent<Light>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 	}
 
 	public class Component : Object
@@ -145,13 +142,10 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Rigidbody2D rigidbody2D { get { return owner.rigidbody2D; } }
 		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
-		public GUIText guiText { get { return owner.guiText; } }
 		public GUITexture guiTexture { get { return owner.guiTexture; } }
 		public Collider collider { get { return owner.collider; } }
-		public Collider2D collider2D { get { return owner.collider2D; } }
 		public Animation animation { get { return owner.animation; } }
 		public Light light { get { return owner.light; } }
-		public Camera camera { get { return owner.camera; } }
 
 		// What an engine component does when it wakes (play on awake and the like).
 		internal virtual void EngineAwake() { }
@@ -171,7 +165,6 @@ namespace UnityEngine
 		internal bool started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Scene.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Scene.coroutines.RemoveAll(c => c.owner == this); }
 	}
 
 	public class YieldInstruction { }

@@ -40,7 +40,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 
 	public class BoxCollider : Collider
@@ -77,19 +76,16 @@ namespace UnityEngine
 
 	public class Collider2D : Component
 	{
-		public bool enabled = true;
 		public bool isTrigger;
 		public PhysicsMaterial2D sharedMaterial;
 	}
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 size = Vector2.one;
 	}
 
 	public class CircleCollider2D : Collider2D
 	{
-		public float radius = 0.5f;
 	}
 
 	public class Rigidbody : Component
