@@ -96,6 +96,21 @@ public class MapAndStartLevelTests : GameTest
 	}
 
 	[Fact]
+	public void TheWheelZoomsWithinItsBounds()
+	{
+		Map(1, 1);
+		Camera.main.orthographicSize = 8;
+		Host.Frame();
+		foreach (float wheel in new[] { 1f, 1f, -1f, -1f })
+		{
+			Host.Scroll(wheel);
+			Host.Frame();
+		}
+		// In twice by 0.3, then out once: 0.33 below the starting size is as far out as it goes.
+		Assert.Equal(7.7f, Camera.main.orthographicSize, 3);
+	}
+
+	[Fact]
 	public void AmbientLightAndCloudsFollowProgression()
 	{
 		RenderSettings.ambientLight = Color.black;

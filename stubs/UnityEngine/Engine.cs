@@ -143,6 +143,7 @@ namespace UnityEngine
 		}
 
 		public static void PressKey(KeyCode key) { Input.keysDown.Add(key); }
+		public static void Scroll(float amount) { Input.scroll = amount; }
 		// The live components of a type in the scene, in the order their objects were made.
 		public static List<T> FindAll<T>() where T : Component
 		{

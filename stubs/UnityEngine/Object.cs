@@ -24,6 +24,7 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object other) { return other is Object && this == (Object)other; }
 		public override int GetHashCode() { return base.GetHashCode(); }
+		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj) { if (obj) Scene.destroyQueue.Add(obj); }
 		public static void DestroyImmediate(Object obj) { Scene.DestroyNow(obj); }
