@@ -95,7 +95,6 @@ namespace UnityEngine
 			foreach (GameObject go in InOrder())
 				foreach (Component c in go.components.ToArray()) c.EngineUpdate(Time.deltaTime);
 			Each(running, "Update");
-			Each(running, "LateUpdate");
 			RunCoroutines();
 			Input.EndFrame();
 			ProcessDestroys();
