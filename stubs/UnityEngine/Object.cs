@@ -129,24 +129,23 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
-		internal GameObject owner;
 		internal bool awoken;
 
-		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
-		public Transform transform { get { return owner.transform; } }
-		public override string name { get { return owner.name; } set { owner.name = value; } }
+		public GameObject gameObject { get; internal set; }
+		public Transform transform { get { return gameObject.transform; } }
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
+		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 
-		public Renderer renderer { get { return owner.renderer; } }
-		public AudioSource audio { get { return owner.audio; } }
-		public Rigidbody rigidbody { get { return owner.rigidbody; } }
-		public Rigidbody2D rigidbody2D { get { return owner.rigidbody2D; } }
-		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
-		public GUITexture guiTexture { get { return owner.guiTexture; } }
-		public Collider collider { get { return owner.collider; } }
-		public Animation animation { get { return owner.animation; } }
-		public Light light { get { return owner.light; } }
+		public Renderer renderer { get { return gameObject.renderer; } }
+		public AudioSource audio { get { return gameObject.audio; } }
+		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
+		public Rigidbody2D rigidbody2D { get { return gameObject.rigidbody2D; } }
+		public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
+		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
+		public Collider collider { get { return gameObject.collider; } }
+		public Animation animation { get { return gameObject.animation; } }
+		public Light light { get { return gameObject.light; } }
 
 		// What an engine component does when it wakes (play on awake and the like).
 		internal virtual void EngineAwake() { }

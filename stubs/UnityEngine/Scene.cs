@@ -25,15 +25,14 @@ namespace UnityEngine
 			return methods[(type, name)] = m;
 		}
 
-		internal static bool Send(Component c, string name, object arg = null)
+		internal static void Send(Component c, string name, object arg = null)
 		{
 			MethodInfo m = Find(c.GetType(), name);
-			if (m == null) return false;
+			if (m == null) return;
 			object result;
 			try { result = m.Invoke(c, m.GetParameters().Length == 1 ? new object[] { arg } : null); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
 			if (result is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)result);
-			return true;
 		}
 
 		internal static void Awake(Component c)
