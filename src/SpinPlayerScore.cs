@@ -31,6 +31,7 @@ public class SpinPlayerScore : HorizSpin {
 		}
 
 		Debug.Log("Before begin");
+		base.Start();
 	}
 	
 	public static void Reinit(){
@@ -53,7 +54,7 @@ public class SpinPlayerScore : HorizSpin {
 	}
 	
 	public override GameObject InstantiateGameObjectForItem(int pos){
-		GameObject newObj = null;
+		GameObject newObj = (GameObject)Instantiate(spinItemPlayerScore);
 		
 		return (newObj);
 	}

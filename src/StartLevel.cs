@@ -51,6 +51,8 @@ public class StartLevel : FullWidthSpin {
 				Dismiss();
 		}else if(Input.GetKeyDown(KeyCode.Escape) && !isAppearing && !isDisapearing){
 				Dismiss();
+				fadeScreen.SetAlphaGoal(0f);
+				fadeScreen.autoDelete = true;
 			
 		}
 	}

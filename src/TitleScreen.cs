@@ -49,6 +49,8 @@ public class TitleScreen : MonoBehaviour {
 			// Every PlayerPrefs key is deleted before the first-launch initialisation runs.
 			PlayerPrefs.DeleteAll();
 			SplashScreen.InitializeFirstGameLaunching();
+			UpdateMusicLabel();
+			UpdateSFXLabel();
 
 			HideDeleteConfirmSave();
 			cheatCode = 0;

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static AnimationTests;
@@ -5,15 +6,44 @@ using static AnimationTests;
 // Job 22: the leaderboard strip of the start panel, and its entries.
 public class CarouselTests : GameTest
 {
+	// The strip with a collider, its physics, and the prefab of its entries kept out of play.
+	static SpinPlayerScore Strip(Vector3 position)
+	{
+		GameObject go = Scenes.Make("Leaderboard", position);
+		go.AddComponent<BoxCollider>();
+		go.AddComponent<Rigidbody>();
+		go.AddComponent<ConfigurableJoint>();
+		SpinPlayerScore strip = go.AddComponent<SpinPlayerScore>();
+		GameObject holder = Scenes.Make("Prefabs", Vector3.zero);
+		strip.spinItemPlayerScore = Scenes.Wake(Scenes.Make("SpinItemPlayerScore", Vector3.zero, holder.transform));
+		strip.spinItemPlayerScore.AddComponent<SpinItemPlayerScore>();
+		Scenes.Wake(go);
+		return strip;
+	}
+
+	[Fact]
+	public void ATapOnTheStripSelectsTheEntryUnderItAndASecondTapUnselectsIt()
+	{
+		MapAndStartLevelTests.Map(1);
+		SpinPlayerScore strip = Strip(new Vector3(0, -3, 0));
+		Host.Frame();
+		Assert.True(HorizSpin.IsShowing());
+		HorizSpinItem[] entries = Host.FindAll<SpinItemPlayerScore>().Where(e => e.transform.parent == strip.transform).ToArray();
+		Assert.Equal(9, entries.Length);
+		Vector3 third = new Vector3(strip.GetPosX(2), -3, 0);
+		Scenes.Click(third);
+		Assert.Equal(new[] { false, false, true }, entries.Take(3).Select(e => e.IsSelected()));
+		Scenes.Click(third);
+		Assert.All(entries, e => Assert.False(e.IsSelected()));
+	}
+
 	[Fact]
 	public void TheStripFollowsThePanelSizesToTheCameraAndALongDragPushesIt()
 	{
 		Scenes.MainCamera().transform.position = new Vector3(0, 2, -10);
-		GameObject go = Scenes.Make("Leaderboard", Vector3.zero);
-		go.AddComponent<Rigidbody>();
-		ConfigurableJoint joint = go.AddComponent<ConfigurableJoint>();
-		SpinPlayerScore strip = go.AddComponent<SpinPlayerScore>();
-		Scenes.Wake(go);
+		SpinPlayerScore strip = Strip(Vector3.zero);
+		GameObject go = strip.gameObject;
+		ConfigurableJoint joint = go.GetComponent<ConfigurableJoint>();
 		On<FullWidthSpin>().spin = strip;
 		Host.Frames(130);
 		// Items of 0.75 of the half width 6.667, over the aspect 4/3 / 0.563: 2.111 each, 9 of them.

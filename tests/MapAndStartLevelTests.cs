@@ -5,7 +5,7 @@ using Xunit;
 public class MapAndStartLevelTests : GameTest
 {
 	// The map scene: its camera, and a level button for each level given, 5 units apart from x 100.
-	static LevelButton[] Map(int progression, params int[] levels)
+	internal static LevelButton[] Map(int progression, params int[] levels)
 	{
 		SavedProperties.SetProgression(progression);
 		Host.Clear("LevelSelect");
@@ -160,7 +160,7 @@ public class MapAndStartLevelTests : GameTest
 	}
 
 	[Fact]
-	public void EscapeDismissesThePanel()
+	public void EscapeDismissesThePanelAndItsBackdrop()
 	{
 		LevelButton[] b = Map(2, 1, 2);
 		Host.Frame();
@@ -169,6 +169,10 @@ public class MapAndStartLevelTests : GameTest
 		Host.PressKey(KeyCode.Escape);
 		Host.Frames(180);
 		Assert.True(Panel == null);
+		Assert.Empty(Host.FindAll<FadeScreen>());
+		Scenes.Click(b[1].transform.position);
+		Host.Frame();
+		Assert.Equal("2", Panel.titleText.text);
 	}
 
 	[Fact]

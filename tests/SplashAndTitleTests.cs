@@ -86,6 +86,7 @@ public class SplashAndTitleTests : GameTest
 		ButtonNav[] b = Title();
 		SavedProperties.SetProgression(9);
 		SavedProperties.AddNbGhostsCaptured(5);
+		Click(b[5]);
 		Click(b[6]);
 		Click(b[2]);
 		Assert.True(b[3].gameObject.activeSelf && b[4].gameObject.activeSelf);
@@ -98,6 +99,9 @@ public class SplashAndTitleTests : GameTest
 		Assert.Equal(1, SavedProperties.GetProgression());
 		Assert.Equal(0, SavedProperties.GetNbGhostsCaptured());
 		Assert.True(FXManager.IsFXOn() && FXManager.IsMusicOn());
+		Assert.Equal("Music ON", b[5].GetLabel());
+		Assert.Equal("SFX ON", b[6].GetLabel());
+		Assert.True(Host.FindAll<TitleScreen>().Single().audio.isPlaying);
 	}
 
 	[Fact]
