@@ -118,6 +118,11 @@ public abstract class Brick : MonoBehaviour {
 				levelManager.EndTurn += new EventHandler (OnLevelEndTurn);
 		}
 
+		void OnDestroy(){
+				if (levelManager)
+						levelManager.EndTurn -= new EventHandler (OnLevelEndTurn);
+		}
+
 		// Only if no group to manage the collision
 		public virtual void ProjectileCollision() {
 				this.nbTouched++;

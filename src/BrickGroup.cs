@@ -25,7 +25,10 @@ public class BrickGroup : MonoBehaviour
 						// destroyed after about one second.
 						transform.localScale -= new Vector3 (Time.deltaTime, Time.deltaTime, 0);
 						if(transform.localScale.x < 0)
+						{
+								LevelManager.GetInstance().EndTurn -= new EventHandler(this.OnLevelEndTurn);
 								Destroy(this.gameObject);
+						}
 				}
 		}
 

@@ -26,7 +26,7 @@ public class CustomSpringJoint2D : MonoBehaviour {
 			return;
 		}
 
-		springToIntantiate = (GameObject) Instantiate(Resources.Load("Brick_Spring"));
+		springToIntantiate = (GameObject) Resources.Load("Brick_Spring");
 
 		SpringJoint2D SpringJoint = gameObject.AddComponent<SpringJoint2D>() as SpringJoint2D;
 		SpringJoint.collideConnected=true;

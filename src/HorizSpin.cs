@@ -196,7 +196,7 @@ public abstract class HorizSpin : MonoBehaviour
 		if (isFix == false)
 		{
 			InitItemWidth();
-			transform.localScale = new Vector3(nbTotalItem*itemWidth, itemWidth/2.0f, transform.localScale.z);
+			transform.localScale = new Vector3(nbTotalItem*itemWidth, itemWidth*itemHeightRatio, transform.localScale.z);
 			
 			Vector3 vec = GetComputePosition();
 			transform.position = new Vector3(transform.position.x, vec.y, transform.position.z);

@@ -68,6 +68,7 @@ public class LevelPortraits : MonoBehaviour
             // Clamped to 1, which equals TIME_TO_EXTEND; changing the constant without this value
             // would make the next retract jump.
             extentedTime = 1;
+            UpdatePosition();
             state = LevelPortraitsState.EXTENDED;
             EnableAllPortraitsText(true);
         }
@@ -82,6 +83,7 @@ public class LevelPortraits : MonoBehaviour
         if (extentedTime < 0)
         {
             extentedTime = 0.0f;
+            UpdatePosition();
             state = LevelPortraitsState.UNEXTENDED;
             EnableAllPortraitsText(false);
         }

@@ -13,6 +13,7 @@ public class ProjectileHoming : Projectile
 
 		public override void Update ()
 		{
+				base.Update();
 				if (triggerHoming && triggerHoming.GetBrickTarget())
 				{
 						target.SetActive(true);

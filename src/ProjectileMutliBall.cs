@@ -25,6 +25,7 @@ public class ProjectileMutliBall : Projectile
 		
 		public override void Update ()
 		{
+				base.Update();
 				// For 0.5 s after each split it stays on the ProjectileMulti layer, then returns
 				// to Projectile.
 				if (currentTimeToWaitBeforeReplicate >= 0)

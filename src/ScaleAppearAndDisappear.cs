@@ -6,6 +6,7 @@ public class ScaleAppearAndDisappear : LinearScale
 	private bool isDisappear;
 	
 	public float WaitTimeBeforeDisappear;
+	private float initialWaitTimeBeforeDisappear;
 	
 	private Vector3 vecInitial;
 	
@@ -13,6 +14,7 @@ public class ScaleAppearAndDisappear : LinearScale
 	protected override void Start () {
 		// Saves the authored scale before zeroing it, so ReInit can grow back to it.
 		vecInitial = transform.localScale;
+		initialWaitTimeBeforeDisappear = WaitTimeBeforeDisappear;
 		base.Start();
 		
 		SetEndSize(transform.localScale);
@@ -52,6 +54,7 @@ public class ScaleAppearAndDisappear : LinearScale
 	{
 		SetEndSize(vecInitial);
 		transform.localScale = new Vector3(0,0,0);
+		WaitTimeBeforeDisappear = initialWaitTimeBeforeDisappear;
 		base.ReInit();
 		
 		isAppear = true;

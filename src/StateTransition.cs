@@ -57,7 +57,7 @@ public class StateTransition <S> : System.IEquatable<StateTransition<S>>
 		
 		// Equality compares both ends by value, so separately built transitions with the same
 		// states match as dictionary keys.
-		return mInitState.Equals(other.GetInitState()) && mEndState.Equals(other.GetEndState());
+		return object.Equals(mInitState, other.GetInitState()) && object.Equals(mEndState, other.GetEndState());
 	}
 
 	/// <summary>
