@@ -210,14 +210,15 @@ public class ButtonMgr : MonoBehaviour {
 			}
 		
 			// The count test stops the last entry from setting isFind. The selection then wraps to
-			// the first entry, as it also does when the current button is absent.
+			// the first entry, as it also does when the current button is absent; an empty set
+			// keeps no selection.
 			if(entry.Value == GetCurrentButtonInSelection() && count != GetInstance().GetData().GetDicButton().Count)
 			{
 				isFind = true;
 			}
 		}
 
-		if(!isFind)
+		if(!isFind && first != null)
 		{
 			SetNextButtonInSelection(first);
 		}

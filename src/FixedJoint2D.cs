@@ -41,8 +41,8 @@ public class FixedJoint2D : MonoBehaviour {
 		HJ.useLimits=true;
 		JointAngleLimits2D myLimits = new JointAngleLimits2D();
 
-		myLimits.min=0.1f;
-		myLimits.max=-0.1f;
+		myLimits.min=-0.1f;
+		myLimits.max=0.1f;
 		HJ.limits = myLimits;
 	}
 }

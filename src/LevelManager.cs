@@ -90,6 +90,7 @@ public class LevelManager : MonoBehaviour
         mLevelFSM.AddTransition(LevelState.IN_TURN, LevelState.END_TURN, null, UpdateEndTurn, null);
         mLevelFSM.AddTransition(LevelState.END_TURN, LevelState.BEGIN_TURN, null, InputMgr, null);
         mLevelFSM.AddTransition(LevelState.IN_TURN, LevelState.LOSE, onInitLose, null, null);
+        mLevelFSM.AddTransition(LevelState.LOSE, LevelState.BEGIN_TURN, null, InputMgr, null);
 		mLevelFSM.AddTransition(LevelState.IN_TURN, LevelState.WINNER, null, null, null);
 		mLevelFSM.AddTransition(LevelState.BEGIN_TURN, LevelState.WINNER, null, null, null);
 		mLevelFSM.AddTransition(LevelState.END_TURN, LevelState.WINNER, null, null, null);

@@ -45,10 +45,6 @@ public class PopUpBuyLife : PopUpBase
 		{
 				base.ClickOnButton(_button);
 				switch (_button.GetId()) {
-				case -1:
-						PopPopUp();
-						break;
-						
 				case 1:
 						PushPopUp("HUD/MenuCredits");
 						break;

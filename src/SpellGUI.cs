@@ -23,8 +23,8 @@ public class SpellGUI : MonoBehaviour {
 	}
 	
 	public void buttonEvent(Button button){
-		Debug.Log("Clic sur "+ button.name +"Stock:" + button.GetComponent<Spell>().GetStock());
-		if(button.gameObject.GetComponent<ButtonNav>() != null){ // le bouton appuyé correspond à un sort
+		if(button.gameObject.GetComponent<Spell>() != null){ // le bouton appuyé correspond à un sort
+			Debug.Log("Clic sur "+ button.name +"Stock:" + button.GetComponent<Spell>().GetStock());
 			// Si 0 sorts gérer
 			if(button.GetComponent<Spell>().GetStock() <= 0){ 
 				// An empty spell cannot stay selected, so the selection moves to the previous

@@ -49,6 +49,8 @@ public class StartLevel : FullWidthSpin {
 		if(Input.GetKeyDown(KeyCode.Return) && !isAppearing && !isDisapearing){
 				LevelSelectManager.GetInstance().TryToLoadLevel(numLevel);	
 				Dismiss();
+				fadeScreen.SetAlphaGoal(0f);
+				fadeScreen.autoDelete = true;
 		}else if(Input.GetKeyDown(KeyCode.Escape) && !isAppearing && !isDisapearing){
 				Dismiss();
 				fadeScreen.SetAlphaGoal(0f);

@@ -6,8 +6,8 @@ public class URLParser
 	private Dictionary<string, string> mVal = new Dictionary<string, string>();
 	
 	/// <summary>
-	/// A pair is stored only when a later '&amp;' or '?' follows it; the first separator only
-	/// starts key collection. Dictionary.Add throws on a duplicate key.
+	/// A pair is stored when a later '&amp;' or '?' follows it, or at the end of the URL; the first
+	/// separator only starts key collection. Dictionary.Add throws on a duplicate key.
 	/// </summary>
 	public URLParser(string URL)
 	{
@@ -50,6 +50,10 @@ public class URLParser
 			{
 				val += c;
 			}
+		}
+		if (!isVal && key != string.Empty)
+		{
+			mVal.Add(key, val);
 		}
 	}
 	

@@ -50,7 +50,7 @@ public class JointTests : GameTest
 		HingeJoint2D rigid = plank.GetComponent<HingeJoint2D>();
 		Assert.Equal(new Vector2(3, 0), rigid.connectedAnchor);
 		Assert.Equal(new Vector2(-1, 0), rigid.anchor);
-		Assert.True(rigid.useLimits && rigid.limits.min == 0.1f && rigid.limits.max == -0.1f && !rigid.collideConnected);
+		Assert.True(rigid.useLimits && rigid.limits.min == -0.1f && rigid.limits.max == 0.1f && !rigid.collideConnected);
 		HingeJoint2D axle = wheel.GetComponent<HingeJoint2D>();
 		Assert.Equal(new Vector2(5, 5), axle.connectedAnchor);
 		Assert.True(axle.useMotor && axle.motor.maxMotorTorque == 10 && axle.motor.motorSpeed == 30 && !wheel.GetComponent<SetMotor>());

@@ -19,6 +19,10 @@ public class OtherPopUpTests : GameTest
 		gift.GetComponent<PopUpSpellGift>().SetSpellType(Spell.SpellType.HOMING);
 		Host.Frames(30);
 		Assert.Equal("Gift: " + Spell.GetDescription(Spell.SpellType.HOMING), desc.text);
+		// The gift has no buttons: an arrow finds nothing to select.
+		Host.PressKey(KeyCode.DownArrow);
+		Host.Frame();
+		Assert.Null(ButtonMgr.GetCurrentButtonInSelection());
 
 		PopUp popUp = new GameObject("PopUp").AddComponent<PopUp>();
 		popUp.Init(null);

@@ -51,6 +51,9 @@ public class SpellsTests : GameTest
 		Assert.Equal(Type.DEFAULT, Selected());
 		Key(KeyCode.UpArrow);
 		Assert.Equal(Type.BOMBER, Selected());
+		// A button of the scene that is no spell: the bar's handler lets it pass.
+		Scenes.Click(Scenes.Button<ButtonNav>("Other", 9, "Other", new Vector3(3, -3, 0)).transform.position);
+		Assert.Equal(Type.DEFAULT, Selected());
 	}
 
 	[Fact]

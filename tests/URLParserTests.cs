@@ -15,11 +15,12 @@ public class URLParserTests
 	}
 
 	[Fact]
-	public void ATrailingPairWithNoSeparatorAfterItIsNotStored()
+	public void ATrailingPairWithNoSeparatorAfterItIsStored()
 	{
 		URLParser parser = new URLParser("page?user=ann&level=12");
 		string value;
 		Assert.True(parser.TryGetValue("user", out value));
-		Assert.False(parser.TryGetValue("level", out value));
+		Assert.True(parser.TryGetValue("level", out value));
+		Assert.Equal("12", value);
 	}
 }
