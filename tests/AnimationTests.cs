@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 20: fades, audio fades, animations over time, CustomTime.
+// Fades, audio fades, animations over time, CustomTime.
 public class AnimationTests : GameTest
 {
 	// An active object holding T: Awake has run, Start waits for the next frame.

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static AnimationTests;
 
-// Job 22: the leaderboard strip of the start panel, and its entries.
+// The leaderboard strip of the start panel, and its entries.
 public class CarouselTests : GameTest
 {
 	// The strip with a collider, its physics, and the prefab of its entries kept out of play.

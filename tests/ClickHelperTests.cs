@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 23: GUI textures that load a scene or make a resource, the undestroyable object, WiiOnly.
+// GUI textures that load a scene or make a resource, the undestroyable object, WiiOnly.
 public class ClickHelperTests : GameTest
 {
 	// A GUI texture a fifth of the screen wide at (x, 0.5) of the screen.

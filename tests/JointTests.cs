@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 21: joint helpers, the spring visual, SetMotor.
+// Joint helpers, the spring visual, SetMotor.
 public class JointTests : GameTest
 {
 	// An inactive object with a still body (no gravity).

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static AnimationTests;
 
-// Job 19: objects placed and scaled from the camera and the screen.
+// Objects placed and scaled from the camera and the screen.
 public class LayoutTests : GameTest
 {
 	static void Near(float x, float y, Vector3 v) { AnimationTests.Near(x, v.x, 0.001f); AnimationTests.Near(y, v.y, 0.001f); }

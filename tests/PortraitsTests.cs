@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 18: level portraits stacked beside their level button, fanned out by a click.
+// Level portraits stacked beside their level button, fanned out by a click.
 public class PortraitsTests : GameTest
 {
 	static Portrait NewPortrait(int level)
