@@ -36,53 +36,47 @@ public class Walls : MonoBehaviour
 
 	private void InitPhysicLimit()
 	{
-		float num = (float)Screen.width / (float)Screen.height;
 		float orthographicSize = Camera.main.orthographicSize;
-		float num2 = 1f;
+		float wallThickness = 1f;
 		mTopLimit = GameObject.CreatePrimitive(PrimitiveType.Cube);
 		// The primitive's 3D collider is removed so it cannot interact with the 2D physics walls
 		// added next.
-		UnityEngine.Object.DestroyImmediate(mTopLimit.collider);
+		DestroyImmediate(mTopLimit.collider);
 		mTopLimit.AddComponent<BoxCollider2D>();
 		// Top wall spans the view width minus the left margin of orthographicSize * 0.7944; with
 		// orthographicSize 5 that margin is about 3.97 units.
-		mTopLimit.transform.localScale = new Vector3(CamUtils.GetWidth() - Camera.main.orthographicSize * 0.7944f, CamUtils.GetHeight() * 0.043f, 1f);
+		mTopLimit.transform.localScale = new Vector3(CamUtils.GetWidth() - Camera.main.orthographicSize * LeftPosRatio, CamUtils.GetHeight() * overscanHeight, 1f);
 		mTopLimit.renderer.material = visualMatWallTop;
 		mTopLimit.collider2D.sharedMaterial = physicMatWall;
 		mBottomLimit = GameObject.CreatePrimitive(PrimitiveType.Cube);
-		UnityEngine.Object.DestroyImmediate(mBottomLimit.collider);
+		DestroyImmediate(mBottomLimit.collider);
 		mBottomLimit.AddComponent<BoxCollider2D>();
 		// Bottom wall is one unit thick and one unit wider on each side than the view, so corners
 		// leave no gap.
-		mBottomLimit.transform.localScale = new Vector3(CamUtils.GetWidth() + 2f * num2, num2, 1f);
+		mBottomLimit.transform.localScale = new Vector3(CamUtils.GetWidth() + 2f * wallThickness, wallThickness, 1f);
 		mBottomLimit.renderer.enabled = false;
 		mLeftLimit = GameObject.CreatePrimitive(PrimitiveType.Cube);
-		UnityEngine.Object.DestroyImmediate(mLeftLimit.collider);
+		DestroyImmediate(mLeftLimit.collider);
 		mLeftLimit.AddComponent<BoxCollider2D>();
-		mLeftLimit.transform.localScale = new Vector3(num2, orthographicSize * 2f + 2f * num2, 1f);
+		mLeftLimit.transform.localScale = new Vector3(wallThickness, orthographicSize * 2f + 2f * wallThickness, 1f);
 		mLeftLimit.renderer.enabled = false;
 		mLeftLimit.collider2D.sharedMaterial = physicMatWall;
 		mRightLimit = GameObject.CreatePrimitive(PrimitiveType.Cube);
-		UnityEngine.Object.DestroyImmediate(mRightLimit.collider);
+		DestroyImmediate(mRightLimit.collider);
 		mRightLimit.AddComponent<BoxCollider2D>();
-		mRightLimit.transform.localScale = new Vector3(CamUtils.GetHeight() * 0.0486f, CamUtils.GetHeight() - CamUtils.GetHeight() * 0.043f, 1f);
+		mRightLimit.transform.localScale = new Vector3(CamUtils.GetHeight() * overscanWidth, CamUtils.GetHeight() - CamUtils.GetHeight() * overscanHeight, 1f);
 		mRightLimit.renderer.material = visualMatWallRight;
 		mRightLimit.collider2D.sharedMaterial = physicMatWall;
-		Vector3 position = default(Vector3);
 		// Top wall is shifted down by 0.043 of the view height so its visible strip sits inside
 		// the view.
-		position = new Vector3(CamUtils.GetLeftViewPos() + Camera.main.orthographicSize * 0.7944f + mTopLimit.transform.localScale.x / 2f, Camera.main.transform.position.y + Camera.main.orthographicSize + mTopLimit.transform.localScale.y / 2f - 0.043f * CamUtils.GetHeight(), base.transform.position.z);
-		mTopLimit.transform.position = position;
-		position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y - Camera.main.orthographicSize - mTopLimit.transform.localScale.y / 2f, base.transform.position.z);
-		mBottomLimit.transform.position = position;
+		mTopLimit.transform.position = new Vector3(CamUtils.GetLeftViewPos() + Camera.main.orthographicSize * LeftPosRatio + mTopLimit.transform.localScale.x / 2f, Camera.main.transform.position.y + Camera.main.orthographicSize + mTopLimit.transform.localScale.y / 2f - overscanHeight * CamUtils.GetHeight(), transform.position.z);
+		mBottomLimit.transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y - Camera.main.orthographicSize - mTopLimit.transform.localScale.y / 2f, transform.position.z);
 		// Left wall uses the top wall's thickness, not its own, to offset from the same margin the
 		// top wall starts at.
-		position = new Vector3(CamUtils.GetLeftViewPos() + Camera.main.orthographicSize * 0.7944f - mTopLimit.transform.localScale.y / 2f, Camera.main.transform.position.y, base.transform.position.z);
-		mLeftLimit.transform.position = position;
+		mLeftLimit.transform.position = new Vector3(CamUtils.GetLeftViewPos() + Camera.main.orthographicSize * LeftPosRatio - mTopLimit.transform.localScale.y / 2f, Camera.main.transform.position.y, transform.position.z);
 		// Right wall sits flush with the right and bottom view edges, ending at the top wall's
 		// overscan line.
-		position = new Vector3(CamUtils.GetRightViewPos() - mRightLimit.transform.localScale.x / 2f, CamUtils.GetBottomViewPos() + mRightLimit.transform.localScale.y / 2f, base.transform.position.z);
-		mRightLimit.transform.position = position;
+		mRightLimit.transform.position = new Vector3(CamUtils.GetRightViewPos() - mRightLimit.transform.localScale.x / 2f, CamUtils.GetBottomViewPos() + mRightLimit.transform.localScale.y / 2f, transform.position.z);
 	}
 
 	private void Update()

@@ -11,7 +11,7 @@ public class WallsTrigger : Walls
 		base.Start();
 		mBottomLimit.AddComponent<TriggerEnd>();
 		mBottomLimit.collider2D.isTrigger = true;
-		mBottomLimit.transform.Translate(new Vector3(0f, 0f - mBottomLimit.transform.localScale.y, 0f));
+		mBottomLimit.transform.Translate(new Vector3(0f, -mBottomLimit.transform.localScale.y, 0f));
 	}
 
 	private void Update()
