@@ -86,38 +86,38 @@ public class Cannon : MonoBehaviour {
 		                              (FingerPos.y-PosCam.y)*(FingerPos.y-PosCam.y));
 		
 		// Y angle
-		float RandY = Mathf.Acos(ydif/distPosCam);
+		float targetRad = Mathf.Acos(ydif/distPosCam);
 		// Acos only yields 0..π, so the side of the finger supplies the sign. A finger straight
 		// above gives 0.
-		if( FingerPos.x > PosCam.x ) { RandY = -RandY; }
-		RandY -= InitialRad;
+		if( FingerPos.x > PosCam.x ) { targetRad = -targetRad; }
+		targetRad -= InitialRad;
 
 		// Shifting CurrentRad by a full turn keeps it within π of the target, so the cannon turns
 		// the short way.
-		if(CurrentRad + Mathf.PI < RandY)
+		if(CurrentRad + Mathf.PI < targetRad)
 		{
 			CurrentRad += 2*Mathf.PI;
 		}
-		else if(CurrentRad - Mathf.PI > RandY)
+		else if(CurrentRad - Mathf.PI > targetRad)
 		{
 			CurrentRad -= 2*Mathf.PI;
 		}
 
 		// Turns at most 3 rad per second and clamps at the target so it never overshoots.
-		if(RandY>CurrentRad)
+		if(targetRad>CurrentRad)
 		{
 			CurrentRad += 3 * Time.deltaTime;
-			if(CurrentRad > RandY)
+			if(CurrentRad > targetRad)
 			{
-				CurrentRad = RandY;
+				CurrentRad = targetRad;
 			}
 		}
-		else if (RandY<CurrentRad)
+		else if (targetRad<CurrentRad)
 		{
 			CurrentRad -= 3 * Time.deltaTime;
-			if(CurrentRad<RandY)
+			if(CurrentRad<targetRad)
 			{
-				CurrentRad=RandY;
+				CurrentRad=targetRad;
 			}
 		}
 		else
@@ -125,8 +125,7 @@ public class Cannon : MonoBehaviour {
 			isMoving=false;
 		}
 
-		// 57.29578 is degrees per radian.
-		transform.Rotate(new Vector3(0,0,1),-57.29578f*CurrentRad);
+		transform.Rotate(new Vector3(0,0,1),-Mathf.Rad2Deg*CurrentRad);
 	}
 
 	public void ThrowGameObject(GameObject obj)
@@ -134,20 +133,6 @@ public class Cannon : MonoBehaviour {
 		
 		Vector3 PosCam = Camera.main.WorldToScreenPoint( visualCannon.transform.position);
 		Vector3 FingerPos = LevelManager.GetTargetMgr().GetScreenPos();
-
-		float xdist = FingerPos.x - PosCam.x;
-		float ydist = FingerPos.y - PosCam.y;
-		
-		float maxProjection = 25;
-		// Both axes divide by screen width so the direction is kept on any aspect ratio.
-		xdist = xdist/Screen.width*maxProjection;
-		ydist = ydist/Screen.width*maxProjection;
-
-		Vector3 vel = new Vector3(xdist,ydist,0);
-		Vector3 normed = vel;
-		normed.Normalize();
-
-		vel += 2*normed;
 
 		// Spawns 1.25 units along -up, the same side the force pushes toward.
 		obj.transform.position = visualCannon.transform.position - 1.25f*visualCannon.transform.up;
@@ -169,29 +154,29 @@ public class Cannon : MonoBehaviour {
 
 		SpellGUI spellGUI = levelManager.GetSpellGUI();
 
-		GameObject tmp;		
+		GameObject projectile;		
 		switch( spellGUI.GetSpellSelected() )
 		{			
 		case Spell.SpellType.HOMING:
-			tmp=(GameObject)Instantiate(Resources.Load("Projectile/Homing"));
+			projectile=(GameObject)Instantiate(Resources.Load("Projectile/Homing"));
 			break;
 		case Spell.SpellType.PASS_THROUGH:
-			tmp=(GameObject)Instantiate(Resources.Load("Projectile/PassThrough"));
+			projectile=(GameObject)Instantiate(Resources.Load("Projectile/PassThrough"));
 			break;
 		case Spell.SpellType.MULTI_BALL:
-			tmp=(GameObject)Instantiate(Resources.Load("Projectile/MultiBall"));
+			projectile=(GameObject)Instantiate(Resources.Load("Projectile/MultiBall"));
 			break;
 		case Spell.SpellType.GOLD_ONLY:
-			tmp=(GameObject)Instantiate(Resources.Load("Projectile/GoldOnly"));
+			projectile=(GameObject)Instantiate(Resources.Load("Projectile/GoldOnly"));
 			break;
 		case Spell.SpellType.LARGE_TOUCH:
-			tmp=(GameObject)Instantiate(Resources.Load("Projectile/LargeTouch"));
+			projectile=(GameObject)Instantiate(Resources.Load("Projectile/LargeTouch"));
 			break;
 		case Spell.SpellType.BOMBER:
-			tmp=(GameObject)Instantiate(Resources.Load("Projectile/Bomber"));					
+			projectile=(GameObject)Instantiate(Resources.Load("Projectile/Bomber"));					
 			break;
 		default:
-			tmp=(GameObject)Instantiate(Resources.Load("Projectile/Normal"));				
+			projectile=(GameObject)Instantiate(Resources.Load("Projectile/Normal"));				
 			break;
 		}
 
@@ -208,7 +193,7 @@ public class Cannon : MonoBehaviour {
 			audio.Play();
 		}
 
-		ThrowGameObject(tmp);
+		ThrowGameObject(projectile);
 	}
 
 

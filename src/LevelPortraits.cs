@@ -65,9 +65,7 @@ public class LevelPortraits : MonoBehaviour
 
         if (extentedTime > TIME_TO_EXTEND)
         {
-            // Clamped to 1, which equals TIME_TO_EXTEND; changing the constant without this value
-            // would make the next retract jump.
-            extentedTime = 1;
+            extentedTime = TIME_TO_EXTEND;
             UpdatePosition();
             state = LevelPortraitsState.EXTENDED;
             EnableAllPortraitsText(true);

@@ -53,7 +53,7 @@ public class LevelSelectManagerZFest : LevelSelectManager
             case 60: return "CutScene_004";
             case 80: return "CutScene_005";
             // Level 101 is one past the last, matching the last-level case in TryToLoadLevel.
-            case 100 + 1: return "CutScene_006";
+            case 101: return "CutScene_006";
             default: return null;
         }
     }

@@ -306,7 +306,7 @@ namespace UnityEngine
 	{
 		public const float PI = 3.14159265358979f;
 		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
+		public const float Rad2Deg = 1f / Deg2Rad;
 
 		public static float Abs(float f) { return System.MathF.Abs(f); }
 		public static float Cos(float f) { return System.MathF.Cos(f); }
