@@ -7,7 +7,7 @@ using UnityEngine;
 
 		private bool appear;
 		private bool disappear;
-		private float val;
+		private float alpha;
 
 		void Start ()
 		{
@@ -24,32 +24,32 @@ using UnityEngine;
 			Material mat = renderer.material;
 			if(appear)
 			{
-				val += Time.deltaTime * speed;
+				alpha += Time.deltaTime * speed;
 				// The clamped endpoint is not written on this frame; the next frame moves back
 				// from it.
-				if(val > 1.0f)
+				if(alpha > 1.0f)
 				{
 					appear = false;
 					disappear = true;
-					val = 1.0f;
+					alpha = 1.0f;
 				}
 				else
 				{
-					mat.color = new Color(1,1,1, val);
+					mat.color = new Color(1,1,1, alpha);
 				}
 			}
 			else if(disappear)
 			{
-				val -= Time.deltaTime * speed;
-				if(val < 0.0f)
+				alpha -= Time.deltaTime * speed;
+				if(alpha < 0.0f)
 				{
 					appear = true;
 					disappear = false;
-					val = 0.0f;
+					alpha = 0.0f;
 				}
 				else
 				{
-					mat.color = new Color(1,1,1, val);
+					mat.color = new Color(1,1,1, alpha);
 				}
 			}
 		}

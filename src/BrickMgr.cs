@@ -32,7 +32,7 @@ public class BrickMgr : MonoBehaviour
 				return BrickMgr.brickMgr;
 		}
 
-		private void ManageAudestroyBrick() {
+		private void ManageAutoDestroyBrick() {
 				// The timer only runs during a turn.
 				if (LevelManager.GetInstance ().GetCurrentLevelState () == LevelManager.LevelState.IN_TURN) {
 						currentTimeBeforeAutoDestroyBrickToDelete += Time.deltaTime;
@@ -56,7 +56,7 @@ public class BrickMgr : MonoBehaviour
 				// After a win, automatic clearing stops and EndSpecialEffect starts the clear
 				// instead.
 				if(LevelManager.GetInstance().GetCurrentLevelState() != LevelManager.LevelState.WINNER)
-						ManageAudestroyBrick();
+						ManageAutoDestroyBrick();
 				// Attached once, when a single gold brick remains. Unity's null check also treats
 				// a destroyed effect as missing.
 				if (brickListGold.Count == 1 && lastBallEffect == null) {

@@ -109,9 +109,9 @@ public class Casket : MonoBehaviour {
 	public static bool isAllClose()
 	{
 		bool returnValue=true;
-		foreach( Casket tmp in casketList)
+		foreach( Casket casket in casketList)
 		{
-			if(tmp.IsOpen()) { returnValue=false; }
+			if(casket.IsOpen()) { returnValue=false; }
 		}
 		return returnValue;
 	}

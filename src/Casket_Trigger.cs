@@ -11,8 +11,7 @@ public class Casket_Trigger : MonoBehaviour {
 		if(other.GetComponent<Projectile>() != null)
 		{
 			casket.GetComponent<Casket>().SetClose();
-			LevelManager instance = Camera.main.gameObject.GetComponent<LevelManager>();
-			instance.RemoveProjectile(other.gameObject.GetComponent<Projectile>());
+			LevelManager.GetInstance().RemoveProjectile(other.gameObject.GetComponent<Projectile>());
 
 			LevelManager.GetInstance().IncreaseNbProjectiles();
 		}

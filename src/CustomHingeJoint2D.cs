@@ -31,8 +31,6 @@ public class CustomHingeJoint2D : MonoBehaviour {
 			connectedHingeJoint.connectedBody = gameObjectAnchor.rigidbody2D;
 		}
 		
-		Vector3 middlePos = (transform.position + gameObjectAnchor.transform.position)/2;
-
 		// With no body the hinge pins to a world point, so the anchor is the anchor object's
 		// position in local space plus the offset.
 		if(connectedHingeJoint.connectedBody == null)

@@ -28,42 +28,42 @@ public class CustomSpringJoint2D : MonoBehaviour {
 
 		springToIntantiate = (GameObject) Resources.Load("Brick_Spring");
 
-		SpringJoint2D SpringJoint = gameObject.AddComponent<SpringJoint2D>() as SpringJoint2D;
-		SpringJoint.collideConnected=true;
+		SpringJoint2D springJoint = gameObject.AddComponent<SpringJoint2D>();
+		springJoint.collideConnected=true;
 
-		SpringJoint.frequency = frequency;
-		SpringJoint.dampingRatio = dampingRatio;
+		springJoint.frequency = frequency;
+		springJoint.dampingRatio = dampingRatio;
 		if(gameObjectAnchor.rigidbody2D!=null)
 		{
-			SpringJoint.connectedBody = gameObjectAnchor.rigidbody2D;			
+			springJoint.connectedBody = gameObjectAnchor.rigidbody2D;			
 		}
 		else if(gameObjectAnchor.transform.parent!=null && gameObjectAnchor.transform.parent.gameObject.rigidbody2D!=null)
 		{
-			SpringJoint.connectedBody = gameObjectAnchor.transform.parent.gameObject.rigidbody2D;			
+			springJoint.connectedBody = gameObjectAnchor.transform.parent.gameObject.rigidbody2D;			
 			connectedAnchorOffset += (Vector2) gameObjectAnchor.transform.localPosition;
 		}
 
-		if(SpringJoint.connectedBody != null)
+		if(springJoint.connectedBody != null)
 		{
-			SpringJoint.anchor = anchorOffSet;
-			SpringJoint.connectedAnchor = connectedAnchorOffset;
+			springJoint.anchor = anchorOffSet;
+			springJoint.connectedAnchor = connectedAnchorOffset;
 			// Rest length is the current anchor distance times distanceRatio, e.g. 2 units apart
 			// with ratio 0.5 gives 1.
-			SpringJoint.distance = (transform.TransformPoint(SpringJoint.anchor)-SpringJoint.connectedBody.transform.TransformPoint(SpringJoint.connectedAnchor)).magnitude*distanceRatio;
+			springJoint.distance = (transform.TransformPoint(springJoint.anchor)-springJoint.connectedBody.transform.TransformPoint(springJoint.connectedAnchor)).magnitude*distanceRatio;
 		}
 		else
 		{
 			// Without a connected body, connectedAnchor is a world point, so the anchor's world
 			// position is used.
-			SpringJoint.connectedAnchor = (Vector2)gameObjectAnchor.transform.position + connectedAnchorOffset;
-			SpringJoint.anchor = anchorOffSet;
-			SpringJoint.distance = ((Vector2) transform.TransformPoint(SpringJoint.anchor)-SpringJoint.connectedAnchor).magnitude*distanceRatio;
+			springJoint.connectedAnchor = (Vector2)gameObjectAnchor.transform.position + connectedAnchorOffset;
+			springJoint.anchor = anchorOffSet;
+			springJoint.distance = ((Vector2) transform.TransformPoint(springJoint.anchor)-springJoint.connectedAnchor).magnitude*distanceRatio;
 		}
 
 		// The visual tracks the joint and anchor each frame and removes itself once either is
 		// gone.
 		GameObject tmpSpring=(GameObject)Instantiate(springToIntantiate);
-		tmpSpring.GetComponent<SpringJointVisual>().SetSpringJoint(SpringJoint);
+		tmpSpring.GetComponent<SpringJointVisual>().SetSpringJoint(springJoint);
 		tmpSpring.GetComponent<SpringJointVisual>().SetGameObjectAnchor(gameObjectAnchor);
 	}
 

@@ -6,9 +6,9 @@ public class DynamicTile : MonoBehaviour {
 	void Start () {
 		// Horizontal tiling is multiplied by aspect/0.563. For example, a 0.75 aspect gives about
 		// 1.33.
-		float test = (float)Screen.width / (float)Screen.height/(0.563f);
+		float tilingFactor = (float)Screen.width / (float)Screen.height/(0.563f);
 		
-		renderer.material.mainTextureScale = new Vector2(renderer.material.mainTextureScale.x * test, 1.0f);
+		renderer.material.mainTextureScale = new Vector2(renderer.material.mainTextureScale.x * tilingFactor, 1.0f);
 	}
 	
 	// Update is called once per frame

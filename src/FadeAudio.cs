@@ -27,20 +27,18 @@ public class FadeAudio : MonoBehaviour {
 	void Update () {
 		if(!fadeComplete)
 		{
-			float val;
-
 			if(fadeIn)
 			{
 				// Volume moves by speedIn per second. For example, speedIn 0.5 from 0 reaches
 				// volumeMax 1 in two seconds.
-				audio.volume = val = audio.volume + Time.deltaTime * speedIn;
+				audio.volume = audio.volume + Time.deltaTime * speedIn;
 				if(audio.volume >= volumeMax)
 				{
 					fadeComplete = true;
 				}
 			}else
 			{
-				audio.volume = val = audio.volume - Time.deltaTime * speedOff;
+				audio.volume = audio.volume - Time.deltaTime * speedOff;
 				if(audio.volume <= 0.0f)
 				{
 					fadeComplete = true;

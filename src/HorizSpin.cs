@@ -225,11 +225,11 @@ public abstract class HorizSpin : MonoBehaviour
 	
 	public int GetId(float x)
 	{
-		float posA = transform.position.x - itemWidth*nbTotalItem/2.0f;
+		float leftEdgeX = transform.position.x - itemWidth*nbTotalItem/2.0f;
 		
-		// Truncating division; 9 items of width 1 centred at 0 give posA -4.5, so x -4.2 maps to
+		// Truncating division; 9 items of width 1 centred at 0 give leftEdgeX -4.5, so x -4.2 maps to
 		// item 0.
-		int id = (int)((x - posA)/(itemWidth));
+		int id = (int)((x - leftEdgeX)/(itemWidth));
 		
 		return id;
 	}

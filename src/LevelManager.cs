@@ -202,7 +202,7 @@ public class LevelManager : MonoBehaviour
 		back.transform.position = new Vector3(Camera.main.transform.position.x + CamUtils.GetWidth() / 1.89f - back.transform.localScale.x,
 										Camera.main.transform.position.y - CamUtils.GetHeight() / 2.6f - back.transform.localScale.y, 0);
 		
-		GameObject ghostHUD = (GameObject) Instantiate(Resources.Load("GhostBox"));
+		Instantiate(Resources.Load("GhostBox"));
 	}
 	
 	private void SetUpBg() {

@@ -95,12 +95,12 @@ public class LevelSelectCamDpct : MonoBehaviour
         return 127.5f;
     }
 
-    private float getBottomLimit ()
+    private float GetLeftOverflow ()
     {
         return GetMinXVisible() - CamUtils.GetLeftViewPos();
     }
 
-    private float getTopLimit ()
+    private float GetRightOverflow ()
     {
         return CamUtils.GetRightViewPos() - GetMaxXVisible();
     }
@@ -111,15 +111,15 @@ public class LevelSelectCamDpct : MonoBehaviour
     /// </summary>
     void ManageOuterMap()
     {
-        if (getBottomLimit() > 0)
+        if (GetLeftOverflow() > 0)
         {
             rigidbody.velocity = Vector3.zero;
-            Camera.main.transform.Translate(new Vector3(getBottomLimit() * 0.3f, 0,0));
+            Camera.main.transform.Translate(new Vector3(GetLeftOverflow() * 0.3f, 0,0));
         }
-        else if (getTopLimit() > 0)
+        else if (GetRightOverflow() > 0)
         {
             rigidbody.velocity = Vector3.zero;
-            Camera.main.transform.Translate(new Vector3(-getTopLimit() * 0.3f, 0, 0));
+            Camera.main.transform.Translate(new Vector3(-GetRightOverflow() * 0.3f, 0, 0));
         }
     }
 
@@ -253,8 +253,8 @@ public class LevelSelectCamDpct : MonoBehaviour
 			dispForce = new Vector3(Mathf.Clamp(dispForce.x,-maxForceDragging,maxForceDragging), Mathf.Clamp(dispForce.y, -maxForceDragging, maxForceDragging), 0);
             Debug.Log(dispForce);
             // No push further outward once an edge is already passed.
-            if ( (getBottomLimit() > 0 && dispForce.x < 0) ||
-                 (getTopLimit() > 0 && dispForce.x > 0))
+            if ( (GetLeftOverflow() > 0 && dispForce.x < 0) ||
+                 (GetRightOverflow() > 0 && dispForce.x > 0))
                  return;
 
 			Camera.main.rigidbody.AddForce(dispForce * 20);

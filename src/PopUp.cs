@@ -31,14 +31,14 @@ public class PopUp : PopUpBase
             
             // Centres the column: with 3 buttons of height 1, the first sits at y + 1.65 - 0.5 -
             // 1.0 and each next 1.1 lower.
-            float leftTop = transform.position.y + (marginRatioBetweenButtons * newButton.transform.localScale.y * label.Length / 2)-newButton.transform.localScale.y/2 + offSetYButton;
+            float topButtonY = transform.position.y + (marginRatioBetweenButtons * newButton.transform.localScale.y * label.Length / 2)-newButton.transform.localScale.y/2 + offSetYButton;
 
             newButton.SetLabel(label[i]);
             newButton.SetId(i);
             
             newButton.transform.parent = transform;
             // Placed 0.1 nearer the camera so buttons draw over the popup.
-            newButton.transform.position = new Vector3(transform.position.x, leftTop - (i * (marginRatioBetweenButtons * newButton.transform.localScale.y)), transform.position.z - 0.1f);
+            newButton.transform.position = new Vector3(transform.position.x, topButtonY - (i * (marginRatioBetweenButtons * newButton.transform.localScale.y)), transform.position.z - 0.1f);
         }
 
     }

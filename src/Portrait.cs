@@ -87,10 +87,10 @@ public class Portrait : MonoBehaviour
 				
 				// Level buttons must be named "Button_" plus the level string.
 				string str = "Button_" + LevelSelectManager.GetStringLevel(GetLevel());
-				GameObject _gameObject = GameObject.Find(str);
-				if (_gameObject != null)
+				GameObject buttonLevel = GameObject.Find(str);
+				if (buttonLevel != null)
 				{
-						transform.position = new Vector3(_gameObject.transform.position.x, _gameObject.transform.position.y, transform.position.z);
+						transform.position = new Vector3(buttonLevel.transform.position.x, buttonLevel.transform.position.y, transform.position.z);
 					// Offset toward the screen centre: left when right of x 0, right otherwise,
 					// always 0.75 down.
 					if (transform.position.x > (0))

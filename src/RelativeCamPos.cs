@@ -20,7 +20,7 @@ public class RelativeCamPos : MonoBehaviour
 	
 	public bool basedOnHeight = true;
 	
-	#region mGetHeightFromMainCam
+	#region GetReferenceSize
 	/// <summary>
 	/// basedOnHeight chooses CamUtils height or width as the unit for both position and scale.
 	/// </summary>

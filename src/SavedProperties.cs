@@ -91,8 +91,8 @@ public class SavedProperties{
 		return (PlayerPrefs.GetInt("CurrentLevel"));
 	}
 	
-	public static void SetProgression(int l){
-		PlayerPrefs.SetInt("CurrentLevel", l);
+	public static void SetProgression(int level){
+		PlayerPrefs.SetInt("CurrentLevel", level);
 	}
 	
 	// Vies  //////////////////////////////////////////////////////////////

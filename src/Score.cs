@@ -88,16 +88,16 @@ public class Score : MonoBehaviour {
     }
 
     private void ComputeMaxScore() {
-        int n = BrickMgr.GetInstance().GetNbGold();
-        int n1 = BrickMgr.GetInstance().GetNbNoGold();
+        int nbGold = BrickMgr.GetInstance().GetNbGold();
+        int nbNoGold = BrickMgr.GetInstance().GetNbNoGold();
 
-        // Loops start at 1 and stop before n, so with n = 3 gold this adds 1*500 + 2*500 = 1500.
-        for (int i = 1; i < n; i++)
+        // Loops start at 1 and stop before nbGold, so with nbGold = 3 this adds 1*500 + 2*500 = 1500.
+        for (int i = 1; i < nbGold; i++)
             maxScore += (i * POINTS_HITGOLD);
 
-        // Each non-gold brick except one adds n * 100, using the gold count as multiplier.
-        for (int i = 1; i < n1; i++)
-            maxScore += (n * POINTS_HIT1);
+        // Each non-gold brick except one adds nbGold * 100, using the gold count as multiplier.
+        for (int i = 1; i < nbNoGold; i++)
+            maxScore += (nbGold * POINTS_HIT1);
 
         Debug.Log("Max:" + maxScore);
     }
@@ -142,12 +142,12 @@ public class Score : MonoBehaviour {
 
         string str = string.Empty + multiplier + "x " + pts;
 
-        GameObject obj2 = (GameObject)Instantiate((GameObject)Resources.Load("HUD/BrickScore"));
-        obj2.transform.position = new Vector3(obj.transform.position.x, obj.transform.position.y, obj2.transform.position.z);
-        obj2.transform.Translate(0, -1, 0);
+        GameObject brickScore = (GameObject)Instantiate(Resources.Load("HUD/BrickScore"));
+        brickScore.transform.position = new Vector3(obj.transform.position.x, obj.transform.position.y, brickScore.transform.position.z);
+        brickScore.transform.Translate(0, -1, 0);
 
-        for(int i = 0; i < obj2.transform.childCount; i++){
-			((obj2.transform.GetChild(i) as Transform).gameObject.GetComponent<TextMesh>() as TextMesh).text = str;
+        for(int i = 0; i < brickScore.transform.childCount; i++){
+			brickScore.transform.GetChild(i).gameObject.GetComponent<TextMesh>().text = str;
 		}
 
         needUpdate = true;

@@ -98,7 +98,7 @@ public class Spell : HorizSpinItem {
 	
 	/////////////////////////////////////////////////////////////////////
 	public void UpdateStockDisplay(){
-		ButtonNav b = gameObject.GetComponent<ButtonNav>() as ButtonNav;
+		ButtonNav b = gameObject.GetComponent<ButtonNav>();
 		// Requires a ButtonNav on the same object; without it this throws.
 		b.SetLabel("" + GetStock());		
 	}

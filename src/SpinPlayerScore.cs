@@ -43,7 +43,7 @@ public class SpinPlayerScore : HorizSpin {
 		dicScore = null;
 	}
 	
-	private GameObject InstantiateUnknwon() { return (GameObject)Instantiate(Resources.Load("Spell/Unknown"));}
+	private GameObject InstantiateUnknown() { return (GameObject)Instantiate(Resources.Load("Spell/Unknown"));}
 	
 	public override GameObject InstantiateVisualSelectedItem() {
 		return (new GameObject("VisualSelected"));

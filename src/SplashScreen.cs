@@ -17,7 +17,7 @@ public class SplashScreen : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		fadeObject = (GameObject)Instantiate((GameObject)Resources.Load("GUIFadeScreenOn"));
+		fadeObject = (GameObject)Instantiate(Resources.Load("GUIFadeScreenOn"));
 		fadeOffStart = false;
 
 		Application.targetFrameRate = 60;
@@ -32,8 +32,8 @@ public class SplashScreen : MonoBehaviour {
 	private IEnumerator FadeMgr(){
 		// The splash stays visible 1.5 seconds before the fade-out begins.
 		yield return new WaitForSeconds(1.5f);
-		GameObject _fadeObject = (GameObject)Instantiate((GameObject)Resources.Load("GUIFadeScreenOff"));
-        FadeScreen _fadeScript = _fadeObject.GetComponent<FadeScreen>() as FadeScreen;
+		GameObject _fadeObject = (GameObject)Instantiate(Resources.Load("GUIFadeScreenOff"));
+        FadeScreen _fadeScript = _fadeObject.GetComponent<FadeScreen>();
         while (!_fadeScript.isFinished()){
 			yield return new WaitForSeconds(0.25f);
 		}

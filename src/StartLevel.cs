@@ -20,8 +20,8 @@ public class StartLevel : FullWidthSpin {
 		// camera.
 		finalPosY = Camera.main.transform.position.y  - CamUtils.GetCameraHeight() * 0.55f;
 		
-		GameObject _fadeObject = (GameObject)Instantiate((GameObject)Resources.Load("FadeScreenOff"));
-        fadeScreen = _fadeObject.GetComponent<FadeScreen>() as FadeScreen;
+		GameObject _fadeObject = (GameObject)Instantiate(Resources.Load("FadeScreenOff"));
+        fadeScreen = _fadeObject.GetComponent<FadeScreen>();
         // Placed at z = -10, in front of the scene, and fades to 0.8 alpha as a dim backdrop.
         fadeScreen.transform.position = new Vector3(fadeScreen.transform.position.x, fadeScreen.transform.position.y, -10f);		
         fadeScreen.SetAlphaGoal(0.8f);

@@ -33,9 +33,9 @@ public class TrajectoryCannon : Cannon {
 
 	private void RemoveProjectileFake()
 	{
-		foreach(GameObject tmp in projectileFake)
+		foreach(GameObject fake in projectileFake)
 		{
-			tmp.particleSystem.Stop();
+			fake.particleSystem.Stop();
 		}
 	}
 
@@ -51,12 +51,12 @@ public class TrajectoryCannon : Cannon {
 
 	private void ManageVisualTrajectory()
 	{
-		foreach(GameObject tmp in projectileFake)
+		foreach(GameObject fake in projectileFake)
 		{
-			Color color = tmp.particleSystem.startColor;
+			Color color = fake.particleSystem.startColor;
 			// Alpha drops 0.75 per second, so older dummies fade out.
 			color= new Color(color.r,color.g,color.b,color.a-0.75f*Time.deltaTime);
-			tmp.particleSystem.startColor = color;
+			fake.particleSystem.startColor = color;
 		}
 
 		currentTimeBetweenProjectileFake += Time.deltaTime;
@@ -69,8 +69,7 @@ public class TrajectoryCannon : Cannon {
 			GameObject newProjectileFake = (GameObject)Instantiate(Resources.Load("Projectile/ProjectileFake"),transform.position,Quaternion.identity);
 			if(projectileFake.Count > nbProjectileFake)
 			{
-				GameObject tmp = projectileFake.Dequeue();
-				Destroy(tmp);
+				Destroy(projectileFake.Dequeue());
 			}
 			projectileFake.Enqueue(newProjectileFake);
 

@@ -13,21 +13,18 @@ public class URLParser
 	{
 		string key = string.Empty;
 		string val = string.Empty;
-		bool isVal = true;
+		bool beforeFirstSeparator = true;
 		bool isKey = true;
 		
-		char c;
-		foreach (char C in URL.ToCharArray())
+		foreach (char c in URL.ToCharArray())
 		{
-			c = C;
-			
 			if (c == '&' || c == '?')
 			{
-				if (isVal)
+				if (beforeFirstSeparator)
 				{
 					// one time
 					key = string.Empty;
-					isVal = false;
+					beforeFirstSeparator = false;
 				}
 				else
 				{
@@ -51,7 +48,7 @@ public class URLParser
 				val += c;
 			}
 		}
-		if (!isVal && key != string.Empty)
+		if (!beforeFirstSeparator && key != string.Empty)
 		{
 			mVal.Add(key, val);
 		}
